@@ -1,0 +1,10 @@
+using System.Security.Cryptography;
+using System.Timers;
+using UnityEngine;
+
+/// <summary>
+/// Declares no members, so it carries no state or behaviour.
+/// </summary>
+public class GoogleAnalyticsMPV3
+{
+}
