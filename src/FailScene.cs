@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using OG;
+using static OG;
 using UnityEngine.UI;
 
 /// <summary>
@@ -242,7 +242,7 @@ public class FailScene : OGBaseScene
 	IEnumerator StopPun() 
 	{
 		// Stage number is padded to three digits, e.g. 7 becomes "Stage007".
-		OG.GoogleAnalytics.BasicEvent("FailScene","Spin" + spinItem, "Stage" + og.GameMgr.Stages.StageNum.ToString("000"));
+		OG.GoogleAnalytics.BasicEvent("FailScene","Spin" + spinItem, "Stage" + og.GameMgr.Stages.StageNum.ToString("000"), 1);
 		
 		StopBtn.SetActive(false);
 		float time = 0.3f;
@@ -533,8 +533,7 @@ public class FailScene : OGBaseScene
 		Singleton<OGAudioMgr>.Instance.StopSFX(og.GameMgr.Audio.BackStage);
 
 		og.GameMgr.GoToGameScene();
-		// Always uses the three-stage value, even when the two-stage rewind was chosen.
-		og.GameMgr.MiddleNumInList = Data.GameDb.CurStageNum.StageNumRewind3();
+		og.GameMgr.MiddleNumInList = GotoNum;
 		time = 0.3f;
 		LeanTween.color(og.GameMgr.Scenes.Game.m_QImage.GetComponent<RectTransform>(), new Color32(217, 217, 217, 0), time).setEase(LeanTweenType.easeInOutSine);
 		for (int i = 0; i < og.GameMgr.QList.Length; i++)
@@ -555,8 +554,8 @@ public class FailScene : OGBaseScene
 		Data.GameDb.life = 5;
 		// The old stage is ended before CurStageNum changes, so it acts on the failed stage.
 		og.GameMgr.Stages.CurrStage.EndStage();
-		// Play resumes three stages back in every case; GotoNum only shaped the animation above.
-		Data.GameDb.CurStageNum = Data.GameDb.CurStageNum.StageNumRewind3();
+		// Play resumes at GotoNum, the stage the chosen rewind stopped the animation on.
+		Data.GameDb.CurStageNum = GotoNum;
 		og.GameMgr.Stages.StageNum = Data.GameDb.CurStageNum;
 		og.GameMgr.Play();
 		og.GameMgr.Scenes.Game.DisablePanel.SetActive(false);

@@ -1,4 +1,4 @@
-using OG;
+using static OG;
 using UnityEngine;
 using UnityEngine.UI;
 using Parse;

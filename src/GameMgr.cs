@@ -348,7 +348,7 @@ public class GameMgr : MonoBehaviour {
             else
             {
                 // The stage is set inactive while the ad plays, so answer animations are ignored
-                // until a later path sets it active again.
+                // until the solution closes or the no-ad alert is dismissed.
                 m_isGameActive = false;
                 if (Singleton<OGAdMgr>.Instance.HasVideo())
                 {
@@ -366,6 +366,7 @@ public class GameMgr : MonoBehaviour {
 
                     OnAlertDismissedDelegate mydelegate1 = (btnIdx_) =>
                     {
+                        m_isGameActive = true;
                         Scenes.Game.SolutionTriangleReset();
                     };
 
@@ -393,7 +394,7 @@ public class GameMgr : MonoBehaviour {
 
     public void ShowFinishGameAlert() {
         string title = "Congratulation!";
-        string message = "You have completed our Puzzle with an IQ of 123! We are already working on new questions, so stay tuned for updates! Leave us a feedback to help us make this game better!";
+        string message = "You have completed our Puzzle with an IQ of " + Data.GameDb.IQ + "! We are already working on new questions, so stay tuned for updates! Leave us a feedback to help us make this game better!";
         string okButton = "Rate us!";
         string cancelButton = "OK";
 

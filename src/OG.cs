@@ -1,5 +1,4 @@
 using UnityEngine;
-using OGMiniJSON;
 
 /// <summary>
 /// Central access to the client modules; each field holds the Singleton instance, fetched once when

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using OGAdMgr_MiniJSON;
+using RALNEDEX = OG;
 
 // <summary>
 // OGAdMgr

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kit;
 using Debug = UnityEngine.Debug;
 using System.Collections;
 using System;

@@ -2,8 +2,6 @@ using Parse;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using UnityEngine;
-using SecureEdit;
-using Kit;
 
 /// <summary>
 /// Sends progress and session stats to the Parse "GameData" class, but only for players chosen by a

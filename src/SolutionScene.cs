@@ -115,6 +115,10 @@ public class SolutionScene : OGBaseScene
         LeanTween.textAlpha(text.GetComponent<RectTransform>(), 0f, time);
       }
       yield return new WaitForSeconds(time);
+      // Closed over the game rather than over pause: the stage is the player's again.
+      if(!og.GameMgr.Scenes.Pause.m_canvas.activeSelf) {
+        og.GameMgr.m_isGameActive = true;
+      }
     } else if(!Data.GameDb.stageDatas[Data.GameDb.CurStageNum - 1].IsGetSolution && Data.GameDb.SolutionTraining) {
       float time = 0.4f;
       m_solutionBgImage.GetComponent<RectTransform>().localScale = new Vector3 (5.4f, 7.55f, 0f);
