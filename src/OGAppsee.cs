@@ -3,7 +3,7 @@ using UnityEngine;
 // <summary>
 // OGAppsee
 // <summary>
-public class OGAppsee : Singleton<OGAppsee>
+public class OGAppsee : Singleton<OGAppsee>, IOGAppsee
 {
 	/// <summary>
 	/// Every public call below returns at once while this is false.

@@ -1,0 +1,4 @@
+/// <summary>
+/// The player came back from the device's app store.
+/// </summary>
+public delegate void OnAppStoreCloseDelegate();

@@ -1,0 +1,57 @@
+// Stand-in for the MiniJSON copy in namespace OGAdMgr_MiniJSON (Json.Serialize/Deserialize), done with System.Text.Json.
+using System.Collections.Generic;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+
+namespace OGAdMgr_MiniJSON
+{
+	public static class Json
+	{
+		static readonly JsonSerializerOptions s_options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
+		/// <summary>
+		/// Objects become Dictionary&lt;string, object&gt;, arrays List&lt;object&gt;, whole numbers long,
+		/// other numbers double; text that is not JSON gives null.
+		/// </summary>
+		public static object Deserialize(string json)
+		{
+			if (json == null) return null;
+			try
+			{
+				using (JsonDocument doc = JsonDocument.Parse(json))
+					return Convert(doc.RootElement);
+			}
+			catch (JsonException)
+			{
+				return null;
+			}
+		}
+
+		public static string Serialize(object obj)
+		{
+			return JsonSerializer.Serialize(obj, obj == null ? typeof(object) : obj.GetType(), s_options);
+		}
+
+		static object Convert(JsonElement e)
+		{
+			switch (e.ValueKind)
+			{
+				case JsonValueKind.Object:
+					Dictionary<string, object> dict = new Dictionary<string, object>();
+					foreach (JsonProperty p in e.EnumerateObject()) dict[p.Name] = Convert(p.Value);
+					return dict;
+				case JsonValueKind.Array:
+					List<object> list = new List<object>();
+					foreach (JsonElement item in e.EnumerateArray()) list.Add(Convert(item));
+					return list;
+				case JsonValueKind.String: return e.GetString();
+				case JsonValueKind.Number:
+					long l;
+					return e.TryGetInt64(out l) ? (object)l : e.GetDouble();
+				case JsonValueKind.True: return true;
+				case JsonValueKind.False: return false;
+				default: return null;
+			}
+		}
+	}
+}
