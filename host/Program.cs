@@ -19,6 +19,7 @@ public static class Host
 {
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 	static int s_deviceMark, s_logMark;
+	static Touch[] s_held = new Touch[0];   // fingers kept down ("hold x y") under the next taps
 
 	public static int Main(string[] args)
 	{
@@ -83,6 +84,14 @@ public static class Host
 			case "alert": AndroidBridge.AnswerAlert(int.Parse(words[1])); break;
 			case "background": StandIn.SendApplicationPause(true); break;
 			case "foreground": StandIn.SendApplicationPause(false); break;
+			// tilt x y z: the device's acceleration (face up is 0 0 -1, face down 0 0 1, a shake > 2.5).
+			case "tilt": Input.SetAcceleration(new Vector3(float.Parse(words[1], Inv), float.Parse(words[2], Inv), float.Parse(words[3], Inv))); break;
+			// hold x y: a finger kept down there while the next commands tap and drag; "hold" lifts it.
+			case "hold":
+				var at = words.Length > 2 ? new Vector2(float.Parse(words[1], Inv), float.Parse(words[2], Inv)) : Vector2.zero;
+				s_held = words.Length > 2 ? new[] { new Touch { fingerId = 1, position = at, rawPosition = at, phase = TouchPhase.Stationary } } : new Touch[0];
+				Input.SetTouches(s_held);
+				break;
 			case "press": err = Press(string.Join(" ", words.Skip(1))); break;
 			default:
 				// A trailing *N sends the event N times, one a frame (a drag is a stream of events).
@@ -100,16 +109,15 @@ public static class Host
 		return (err != null ? "! " + err + "\n" : "") + Screen();
 	}
 
-	// press <label>: the active Button whose child Text reads label.
+	// press <label>: the active Button whose child Text reads label; a backdoor title (a Text
+	// whose own script toggles its group on click) reads its label itself.
 	static string Press(string label)
 	{
-		foreach (var b in UnityEngine.Object.FindObjectsOfType<Button>()) {
-			var t = b.GetComponentInChildren<Text>();
-			if (t != null && string.Equals(t.text.Trim(), label, StringComparison.OrdinalIgnoreCase)) {
-				b.onClick.Invoke();
-				return null;
-			}
-		}
+		Func<Text, bool> reads = t => t != null && string.Equals(t.text.Trim(), label, StringComparison.OrdinalIgnoreCase);
+		var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => reads(b.GetComponentInChildren<Text>()));
+		if (button != null) { button.onClick.Invoke(); return null; }
+		var title = UnityEngine.Object.FindObjectsOfType<OGBackdoorTitleScript>().FirstOrDefault(t => reads(t.GetComponent<Text>()));
+		if (title != null) { title.OnTitleClick(); return null; }
 		return "no active button reads \"" + label + "\"";
 	}
 
@@ -134,7 +142,8 @@ public static class Host
 	static string Call(string method, List<string> args)
 	{
 		var nums = new List<float>();
-		while (nums.Count < args.Count && float.TryParse(args[nums.Count], NumberStyles.Float, Inv, out var f)) nums.Add(f);
+		// At most four numbers (x y dx dy): what follows is the name, which may start with a number.
+		while (nums.Count < 4 && nums.Count < args.Count && float.TryParse(args[nums.Count], NumberStyles.Float, Inv, out var f)) nums.Add(f);
 		string name = string.Join(" ", args.Skip(nums.Count));
 		var pos = new Vector2(nums.ElementAtOrDefault(0), nums.ElementAtOrDefault(1));
 		var delta = new Vector2(nums.ElementAtOrDefault(2), nums.ElementAtOrDefault(3));
@@ -147,11 +156,11 @@ public static class Host
 				if (values == null) continue;
 				// The finger is down while the event is delivered and for one frame.
 				Input.SetMouse(true, pos);
-				if (nums.Count > 0) Input.SetTouches(new Touch { position = pos, rawPosition = pos - delta, deltaPosition = delta, phase = delta == Vector2.zero ? TouchPhase.Began : TouchPhase.Moved, tapCount = 1 });
+				if (nums.Count > 0) Input.SetTouches(s_held.Append(new Touch { position = pos, rawPosition = pos - delta, deltaPosition = delta, phase = delta == Vector2.zero ? TouchPhase.Began : TouchPhase.Moved, tapCount = 1 }).ToArray());
 				var ret = m.Invoke(target, values);
 				StandIn.Frame();
 				Input.SetMouse(false, pos);
-				Input.SetTouches();
+				Input.SetTouches(s_held);
 				return ret == null ? null : "returned " + ret;
 			}
 			if (methods.Any()) return "arguments do not fit " + target.GetType().Name + "." + method;
@@ -280,6 +289,7 @@ public static class Host
 		if (alert != null)
 			sb.Append("alert: " + alert.title + " / " + alert.message + " " + string.Join(" ", alert.buttons.Select((b, i) => "[" + i + "] " + b)) + "\n");
 		var device = StandIn.DeviceLog;
+		if (s_deviceMark > device.Count) s_deviceMark = 0;   // the log was cleared (a new game in the tests)
 		for (; s_deviceMark < device.Count; s_deviceMark++) sb.Append("device: " + device[s_deviceMark] + "\n");
 		var logs = StandIn.Logs;
 		for (; s_logMark < logs.Count; s_logMark++)

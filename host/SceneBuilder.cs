@@ -28,13 +28,16 @@ public static class SceneBuilder
 		.Concat(new[] { "m_view/Button Enter/Text=Enter", "m_view/Button Back/Text=Back" }).ToArray();
 
 	// Scene content the stage scripts walk by name or child order, which a placeholder cannot make
-	// up on demand: "field/child[/child...][=text]", "field/#N" for N blank children. "m_view"
-	// entries are made before the stage's own fields, so they come first among the view's children.
+	// up on demand: "field/child[/child...][=text]", "field/#N" for N blank children, "...@x,y" placed
+	// at anchoredPosition (x, y). "m_view" entries are made before the stage's own fields, so they
+	// come first among the view's children. Number labels are named "Num N", not "N": a command's
+	// numbers are the finger's position, so an object named by a number could not be named in one.
 	static readonly Dictionary<int, string[]> StageContent = new Dictionary<int, string[]> {
-		{ 5, new[] { "m_view/20=20", "m_view/14=14", "m_view/9=9", "m_view/43=43", "m_view/45=45", "m_view/10=10" } },
+		{ 5, new[] { "m_view/Num 20=20", "m_view/Num 14=14", "m_view/Num 9=9", "m_view/Num 43=43", "m_view/Num 45=45", "m_view/Num 10=10" } },
 		{ 17, new[] { "m_view/Stage Text=Put everything into the box.", "m_view/Object 1", "m_view/Object 2", "m_view/Object 3", "m_view/Object 4" } },
 		{ 19, new[] { "m_countTextGroup/#7", "m_SolutionGroup/#7" } },
 		{ 24, new[] { "SolutionNumberGroup/#6" } },
+		{ 25, new[] { "m_view/Num 0=0", "m_view/Num 1=1" } },
 		{ 28, new[] { "m_view/Num 5 Text=5", "m_view/Num 3 Text=3", "m_view/Num 4 Text=4" } },
 		{ 29, new[] { "m_view/Cake Image", "m_view/Candle 1/Fire", "m_view/Candle 2/Fire" } },
 		{ 31, new[] { "m_view/Num 3/Text=3", "m_view/Num 4/Text=4", "m_view/Num 5/Text=5", "m_hideAppleImageGroup/#2", "m_AppleTreeImageGroup/#2" } },
@@ -42,8 +45,8 @@ public static class SceneBuilder
 		{ 39, Keys }, { 46, Keys }, { 48, Keys }, { 50, Keys }, { 52, Keys }, { 54, Keys },
 		{ 41, new[] { "m_view/#5" } },
 		{ 55, new[] { "m_WordGroup/1 Tile", "m_WordGroup/3 Tile", "m_WordGroup/A Tile", "m_WordGroup/V Tile", "m_FrameGroup/#6" } },
-		{ 56, new[] { "m_KiwiGroup/A Kiwi 1", "m_KiwiGroup/A Kiwi 2", "m_KiwiGroup/Kiwi 3", "m_DotGroup/#3" } },
-		{ 71, "123456789".Select(c => "NumberGroup/" + c + "=" + c).ToArray() },
+		{ 56, new[] { "m_KiwiGroup/A Kiwi 1", "m_KiwiGroup/A Kiwi 2", "m_KiwiGroup/Kiwi 3", "m_DotGroup/#3", "m_AnsPanelRight@400,0" } },
+		{ 71, "123456789".Select(c => "NumberGroup/Num " + c + "=" + c).ToArray() },
 		{ 73, new[] { "m_view/B=B", "m_view/C=C", "m_view/D=D" } },
 		{ 81, new[] { "SolutionGroup/#3" } },
 	};
@@ -180,13 +183,21 @@ public static class SceneBuilder
 
 	static void Content(MonoBehaviour mb, string spec)
 	{
+		var at = spec.Split('@');
+		spec = at[0];
 		var eq = spec.IndexOf('=');
 		var parts = (eq < 0 ? spec : spec.Substring(0, eq)).Split('/');
 		var v = mb.GetType().GetField(parts[0]).GetValue(mb);
 		var go = v is Component c ? c.gameObject : (GameObject)v;
-		if (parts[1].StartsWith("#")) { Kids(go, "", int.Parse(parts[1].Substring(1)), parts[0]); return; }
+		if (parts.Length > 1 && parts[1].StartsWith("#")) {
+			// Side by side, 120 apart, as a group of images is laid out (not stacked).
+			var kids = Kids(go, "", int.Parse(parts[1].Substring(1)), parts[0]);
+			for (int i = 0; i < kids.Length; i++) kids[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(120 * i, 0);
+			return;
+		}
 		for (int i = 1; i < parts.Length; i++) go = Kids(go, parts[i], 0)[0];
 		if (eq >= 0) Text(go, spec.Substring(eq + 1));
+		if (at.Length > 1) go.GetComponent<RectTransform>().anchoredPosition = new Vector2(float.Parse(at[1].Split(',')[0]), float.Parse(at[1].Split(',')[1]));
 	}
 
 	static void Text(GameObject go, string text)
@@ -221,51 +232,22 @@ public static class SceneBuilder
 		return go;
 	}
 
-	/// <summary>
-	/// Gives every unset editor field of mb (public or [SerializeField], not [HideInInspector]) of
-	/// an engine type (GameObject, a component, Sprite, AudioClip..., or an array or list of them)
-	/// a blank placeholder named after the field, made under parent. Links to the game's own
-	/// scripts are left to the builder.
-	/// </summary>
+	/// <summary>Every unset editor field of mb gets a blank placeholder under parent (StandIn.Fill).</summary>
 	public static void Fill(MonoBehaviour mb, Transform parent)
 	{
-		for (var t = mb.GetType(); t != null && t.Assembly == GameAsm; t = t.BaseType)
-			foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				FillField(mb, f, parent);
-	}
-
-	static void FillField(MonoBehaviour mb, FieldInfo f, Transform parent)
-	{
-		if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsInitOnly || f.IsDefined(typeof(HideInInspector)) || f.IsDefined(typeof(NonSerializedAttribute))) return;
-		var v = f.GetValue(mb);
-		if (v != null && !(v is UnityEngine.Object o && o == null)) return;
-		var ft = f.FieldType;
-		if (ft.IsArray && Blankable(ft.GetElementType())) {
-			var arr = Array.CreateInstance(ft.GetElementType(), 2);
-			for (int i = 0; i < arr.Length; i++) arr.SetValue(Make(ft.GetElementType(), f.Name + " " + (i + 1), parent), i);
-			f.SetValue(mb, arr);
-		} else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Blankable(ft.GetGenericArguments()[0])) {
-			var list = (System.Collections.IList)Activator.CreateInstance(ft);
-			for (int i = 0; i < 2; i++) list.Add(Make(ft.GetGenericArguments()[0], f.Name + " " + (i + 1), parent));
-			f.SetValue(mb, list);
-		} else if (Blankable(ft)) {
-			f.SetValue(mb, Make(ft, f.Name, parent));
+		StandIn.Fill(mb, parent);
+		// An array the script sized itself (Stage052's new Text[4]) keeps its length; its empty
+		// slots get blanks too.
+		foreach (var f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
+			var et = f.FieldType.GetElementType();
+			if (f.GetValue(mb) is UnityEngine.Object[] arr && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
+				for (int i = 0; i < arr.Length; i++)
+					if (arr[i] == null) {
+						var go = Blank(f.Name + " " + (i + 1), parent);
+						arr[i] = et == typeof(GameObject) ? go : go.GetComponent(et) ?? go.AddComponent(et);
+					}
 		}
 	}
 
-	static bool Blankable(Type t) =>
-		typeof(UnityEngine.Object).IsAssignableFrom(t) && t.Assembly != GameAsm && !t.IsAbstract
-		&& t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(UnityEngine.Object);
-
-	static object Make(Type t, string name, Transform parent)
-	{
-		if (t == typeof(GameObject)) return Blank(name, parent);
-		if (typeof(Component).IsAssignableFrom(t)) {
-			var go = Blank(name, parent);
-			return go.GetComponent(t) ?? go.AddComponent(t);
-		}
-		var asset = (UnityEngine.Object)Activator.CreateInstance(t, true);
-		asset.name = name;
-		return asset;
-	}
+	static void FillField(MonoBehaviour mb, FieldInfo f, Transform parent) => StandIn.FillField(mb, f, parent);
 }

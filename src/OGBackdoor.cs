@@ -279,6 +279,8 @@ public class OGBackdoor : Singleton<OGBackdoor>, IOGBackdoor
 		}
 
 		go.SetActive(true);
+		// Init runs once a process (OGRoot.isInitPlugins), so the knob and panel outlive a scene load.
+		DontDestroyOnLoad(go.transform.root.gameObject);
 		return go;
 	}
 

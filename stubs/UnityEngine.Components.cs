@@ -138,7 +138,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Loading gives a blank placeholder prefab (not in the scene) named after the path's last part,
-	/// carrying the script of that name when one exists; the same path gives the same object.
+	/// carrying the script of that name when one exists, its editor fields filled with blank
+	/// placeholders (StandIn.Fill); the same path gives the same object.
 	/// </summary>
 	public static class Resources
 	{
@@ -155,7 +156,7 @@ namespace UnityEngine
 			if (type.IsAssignableFrom(typeof(GameObject))) {
 				var go = new GameObject(last) { m_inScene = false, m_placeholder = true };
 				var script = StandIn.ScriptType(last);
-				if (script != null) go.AddComponent(script);
+				if (script != null) StandIn.Fill((MonoBehaviour)go.AddComponent(script), go.transform);
 				o = go;
 			} else if (!type.IsAbstract && !typeof(Component).IsAssignableFrom(type)) {
 				o = (Object)Activator.CreateInstance(type, true);

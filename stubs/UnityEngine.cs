@@ -102,6 +102,54 @@ namespace UnityEngine
 		public static bool IsPlaceholder(GameObject go) => (object)go != null && go.m_placeholder;
 		public static void MarkPlaceholder(GameObject go) => go.m_placeholder = true;
 
+		/// <summary>
+		/// Gives every unset editor field of mb (public or [SerializeField], not [HideInInspector]) of
+		/// an engine type (GameObject, a component, Sprite, AudioClip..., or an array or list of them)
+		/// a blank placeholder named after the field, made under parent. Links to scripts are left
+		/// to the scene builder.
+		/// </summary>
+		public static void Fill(MonoBehaviour mb, Transform parent)
+		{
+			for (var t = mb.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					FillField(mb, f, parent);
+		}
+
+		public static void FillField(MonoBehaviour mb, FieldInfo f, Transform parent)
+		{
+			if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsInitOnly || f.IsDefined(typeof(HideInInspector)) || f.IsDefined(typeof(NonSerializedAttribute))) return;
+			var v = f.GetValue(mb);
+			if (v != null && !(v is Object o && o == null)) return;
+			var ft = f.FieldType;
+			if (ft.IsArray && Blankable(ft.GetElementType())) {
+				var arr = Array.CreateInstance(ft.GetElementType(), 2);
+				for (int i = 0; i < arr.Length; i++) arr.SetValue(Blank(ft.GetElementType(), f.Name + " " + (i + 1), parent), i);
+				f.SetValue(mb, arr);
+			} else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Blankable(ft.GetGenericArguments()[0])) {
+				var list = (IList)Activator.CreateInstance(ft);
+				for (int i = 0; i < 2; i++) list.Add(Blank(ft.GetGenericArguments()[0], f.Name + " " + (i + 1), parent));
+				f.SetValue(mb, list);
+			} else if (Blankable(ft)) {
+				f.SetValue(mb, Blank(ft, f.Name, parent));
+			}
+		}
+
+		static bool Blankable(Type t) =>
+			typeof(Object).IsAssignableFrom(t) && t.Assembly == typeof(Object).Assembly && !t.IsAbstract
+			&& t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(Object);
+
+		static object Blank(Type t, string name, Transform parent)
+		{
+			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) {
+				var go = Placeholder(name);
+				go.m_tr.SetParent(parent, false);
+				return t == typeof(GameObject) ? go : (object)(go.GetComponent(t) ?? go.AddComponent(t));
+			}
+			var asset = (Object)Activator.CreateInstance(t, true);
+			asset.name = name;
+			return asset;
+		}
+
 		// ---- internals shared by the engine types ----
 
 		internal static void Write(string prefix, object message)

@@ -20,7 +20,8 @@ public abstract class GameTest
 	/// <summary>A new player: no save game, no prefs; splash, then Home.</summary>
 	protected static void NewGame(params int[] stages)
 	{
-		if (OGRoot.isInitPlugins) OG.Datastore.__DeleteAllModelsFromDisk();
+		// Plugins start once a process, so the new player's GameDb gets the first launch's InitGameDb here.
+		if (OGRoot.isInitPlugins) { OG.Datastore.__DeleteAllModelsFromDisk(); OG.EngineDmz.InitGameDb(); }
 		PlayerPrefs.DeleteAll();
 		StandIn.DeviceLog.Clear();
 		Host.Start(stages.Length > 0 ? stages : null);
