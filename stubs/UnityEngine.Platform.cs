@@ -5,8 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Net.NetworkInformation;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
@@ -191,16 +189,10 @@ namespace UnityEngine
 
 	public static class Network
 	{
-		/// <summary>The first IPv4 address of an up, non-loopback interface, else 127.0.0.1.</summary>
+		/// <summary>This machine as the console server sees it: it listens on 127.0.0.1 only.</summary>
 		public static NetworkPlayer player
 		{
-			get {
-				var ip = NetworkInterface.GetAllNetworkInterfaces()
-					.Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
-					.SelectMany(n => n.GetIPProperties().UnicastAddresses)
-					.FirstOrDefault(a => a.Address.AddressFamily == AddressFamily.InterNetwork);
-				return new NetworkPlayer { ipAddress = ip?.Address.ToString() ?? "127.0.0.1" };
-			}
+			get { return new NetworkPlayer { ipAddress = "127.0.0.1" }; }
 		}
 	}
 

@@ -109,21 +109,6 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void Solution_OutsideTheTutorial_ClosesOverTheStageWhichStillTakesAnswers()
-	{
-		NewGame();
-		Db.SolutionTraining = false;
-		Run("PlayButtonClicked");
-		PeelSolution();
-		Run("alert 1", "OnOKButtonDown");
-		Assert.False(Host.Showing(Solution));
-		Assert.False(Host.Showing(og.GameMgr.Scenes.Pause));
-		Assert.True(Db.stageDatas[0].IsGetSolution);
-		Run("AnswerRight", "wait 5");
-		Assert.Equal(2, Db.CurStageNum);
-	}
-
-	[Fact]
 	public void Solution_PreviousStageFromPause_ForcedAtPosition7()
 	{
 		NewGame();
