@@ -43,10 +43,10 @@ namespace UnityEngine
 		/// <summary>What the player would see from the device: alerts, store, share, OpenURL.</summary>
 		public static List<string> DeviceLog { get; } = new List<string>();
 
+		/// <summary>Kept for the host, whose screen prints each device line once.</summary>
 		public static void Device(string line)
 		{
 			DeviceLog.Add(line);
-			Console.Out.WriteLine("[device] " + line);
 		}
 
 		public static void RegisterScene(int buildIndex, string name, Action build) => SceneManager.s_builders[buildIndex] = (name, build);
