@@ -27,8 +27,7 @@ public static class Host
 		for (int i = 0; i + 1 < args.Length; i++)
 			if (args[i] == "--stages") ids = args[i + 1].Split(',').Select(s => int.Parse(s.Trim())).ToArray();
 		Start(ids);
-		int port = int.TryParse(Environment.GetEnvironmentVariable("CUDLR_PORT"), out var p) ? p : 55055;
-		CUDLR.Server.Start(port);
+		CUDLR.Server.Start();
 		Console.Write(Screen());
 		// Lines are read on their own thread. Frames keep running at about real time while no line
 		// has come for 0.1 s, as on a device (the console server answers on a frame); piped input
@@ -93,6 +92,12 @@ public static class Host
 				Input.SetTouches(s_held);
 				break;
 			case "press": err = Press(string.Join(" ", words.Skip(1))); break;
+			// type <text>: types into the open on-screen keyboard and presses Done.
+			case "type":
+				var keyboard = TouchScreenKeyboard.Current;
+				if (keyboard == null || keyboard.done) err = "no keyboard is open";
+				else keyboard.Submit(string.Join(" ", words.Skip(1)));
+				break;
 			default:
 				// A trailing *N sends the event N times, one a frame (a drag is a stream of events).
 				var args = words.Skip(1).ToList();

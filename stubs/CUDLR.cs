@@ -68,14 +68,11 @@ namespace CUDLR
 		static readonly ConcurrentQueue<Action> s_queue = new ConcurrentQueue<Action>();
 		static Pump s_pump;
 
-		public static int Port { get; private set; }
-
-		/// <summary>port 0 takes env CUDLR_PORT, else 55055.</summary>
+		/// <summary>port 0 takes env CUDLR_PORT, else 8888, the port the backdoor panel names.</summary>
 		public static void Start(int port = 0)
 		{
 			Stop();
-			if (port <= 0 && !int.TryParse(Environment.GetEnvironmentVariable("CUDLR_PORT"), out port)) port = 55055;
-			Port = port;
+			if (port <= 0 && !int.TryParse(Environment.GetEnvironmentVariable("CUDLR_PORT"), out port)) port = 8888;
 			s_routes = FindRoutes();
 			if (s_pump == null)
 			{

@@ -13,13 +13,10 @@ namespace UnityEngine
 
 		public string text { get; set; }
 		public bool done { get; set; }
-		public bool active { get; set; }
-		public TouchScreenKeyboardType type { get; private set; }
-		public string placeholder { get; private set; }
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default, bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")
 		{
-			Current = new TouchScreenKeyboard { text = text, type = keyboardType, placeholder = textPlaceholder, active = true };
+			Current = new TouchScreenKeyboard { text = text };
 			StandIn.Device("keyboard (" + keyboardType + ") open with \"" + text + "\"");
 			return Current;
 		}
@@ -29,7 +26,6 @@ namespace UnityEngine
 		{
 			text = typed;
 			done = true;
-			active = false;
 		}
 	}
 }

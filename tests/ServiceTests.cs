@@ -210,7 +210,16 @@ public class ServiceTests : GameTest
 		Assert.Equal("You tap the [ ★Let's do it!★ ] button", AndroidBridge.CurrentAlert.message);
 		Run("alert 0");
 		Assert.Equal("You tap the [ No ] button", AndroidBridge.CurrentAlert.message);
-		Run("alert 1", "press [ OGNativeHelper ]", "press Close");
+		Run("alert 1");
+		// Typing on the keyboard that a button opens: the callback gets the text.
+		Run("press Enable/Disable Logs", "press Show Keyboard", "type hello", "press Enable/Disable Logs", "press [ OGNativeHelper ]");
+		Assert.Contains(StandIn.Logs, l => l.Contains("OnKeyboardDone callback received\nText=[hello]"));
+		// A typed app version below the built-in config's latest (1.0) offers the upgrade.
+		Run("press [ OGUpgrade ]", "press Change Current AppVersion", "type 0.5");
+		Assert.Equal("[OGUpgrade] Change Curr AppVersion:0.5", Panel.statusText.text);
+		Run("press Check Option Upgrade", "alert 1", "press [ OGUpgrade ]", "press Close");
+		Assert.Contains(StandIn.DeviceLog, l => l.StartsWith("alert \"New Version Available\""));
+		Assert.Equal("OpenURL market://details?id=com.example.sampleapp", StandIn.DeviceLog.Last());
 		Assert.Null(AndroidBridge.CurrentAlert);
 	}
 
