@@ -68,8 +68,8 @@ public static class SceneBuilder
 		events.OGSplash = splash;
 		var tween = splash.AddComponent<OGSplashLeanTweenEvents>();
 		tween.enabled = false;
-		Fill(events, splash.transform);
-		Fill(tween, splash.transform);
+		StandIn.Fill(events, splash.transform);
+		StandIn.Fill(tween, splash.transform);
 	}
 
 	/// <summary>
@@ -108,14 +108,14 @@ public static class SceneBuilder
 		Transform gameCanvas = game.m_canvas.transform;
 
 		// Home's tutorial lives on its second canvas; the rest of Home on m_canvas.
-		home.m_DialogCanvas = Blank("m_DialogCanvas", home.transform);
+		home.m_DialogCanvas = StandIn.Placeholder("m_DialogCanvas", home.transform);
 		foreach (var f in new[] { "Dialog", "m_AnsBtn", "Dot", "SkipBtn", "DisablePanel" })
-			FillField(home, home.GetType().GetField(f), home.m_DialogCanvas.transform);
+			StandIn.FillField(home, home.GetType().GetField(f), home.m_DialogCanvas.transform);
 		Kids(home.Dialog, "Questions", 11);
 		Kids(home.Dialog, "Answers", 5);
 		Kids(home.m_AnsBtn, "", 5, "AnsBtn");
 		Kids(home.Dot, "", 3, "Dot");
-		FillField(game, game.GetType().GetField("m_LifeGroup"), gameCanvas);
+		StandIn.FillField(game, game.GetType().GetField("m_LifeGroup"), gameCanvas);
 		for (int i = 0; i < 5; i++) Kids(Kids(game.m_LifeGroup, "", 1, "Life " + (i + 1))[0], "", 1, "Heart");
 
 		var stagesGo = new GameObject("Stages");
@@ -125,7 +125,7 @@ public static class SceneBuilder
 		stages.GamePanel = panel.transform;
 		var pack = new GameObject("Stage");
 		pack.transform.SetParent(panel.transform, false);
-		var group = Blank("GameGroup", gameCanvas);
+		var group = StandIn.Placeholder("GameGroup", gameCanvas);
 		stages.GameGroup = group.GetComponent<RectTransform>();
 		for (int i = ids.Length - 1; i >= 0; i--) BuildStage(ids[i], pack.transform, group.transform);
 
@@ -133,24 +133,24 @@ public static class SceneBuilder
 		sceneMgr.Game = game; sceneMgr.Home = home; sceneMgr.Pause = pause; sceneMgr.Fail = fail;
 
 		var audios = new GameObject("Audios").AddComponent<Audios>();
-		Fill(audios, audios.transform);
+		StandIn.Fill(audios, audios.transform);
 
 		var mgr = new GameObject("GameMgr").AddComponent<GameMgr>();
 		mgr.Scenes = sceneMgr; mgr.Audio = audios; mgr.Stages = stages;
 		mgr.QList = new GameObject[ids.Length];
-		var strip = Blank("QList", gameCanvas);
+		var strip = StandIn.Placeholder("QList", gameCanvas);
 		for (int i = 0; i < ids.Length; i++) mgr.QList[i] = Kids(strip, "", 1, "Q" + (i + 1))[0];
-		Fill(mgr, gameCanvas);
+		StandIn.Fill(mgr, gameCanvas);
 
-		Fill(game, gameCanvas);
-		Fill(home, home.m_canvas.transform);
-		FillField(fail, fail.GetType().GetField("SpinChoicesGroup"), fail.m_canvas.transform);
+		StandIn.Fill(game, gameCanvas);
+		StandIn.Fill(home, home.m_canvas.transform);
+		StandIn.FillField(fail, fail.GetType().GetField("SpinChoicesGroup"), fail.m_canvas.transform);
 		Kids(fail.SpinChoicesGroup.gameObject, "", 4, "Choice");
-		FillField(fail, fail.GetType().GetField("m_LineGroup"), fail.m_canvas.transform);
+		StandIn.FillField(fail, fail.GetType().GetField("m_LineGroup"), fail.m_canvas.transform);
 		Kids(fail.m_LineGroup, "", 3, "Line");
-		Fill(fail, fail.m_canvas.transform);
-		Fill(pause, pause.m_canvas.transform);
-		Fill(solution, solution.m_canvas.transform);
+		StandIn.Fill(fail, fail.m_canvas.transform);
+		StandIn.Fill(pause, pause.m_canvas.transform);
+		StandIn.Fill(solution, solution.m_canvas.transform);
 
 		new GameObject("OGRoot").AddComponent<OGRoot>();   // last: its Awake starts the game
 	}
@@ -158,7 +158,7 @@ public static class SceneBuilder
 	static T Scene<T>(string name) where T : OGBaseScene
 	{
 		var scene = new GameObject(name).AddComponent<T>();
-		scene.m_canvas = Blank(name.Replace("Scene", "") + " Canvas", scene.transform);
+		scene.m_canvas = StandIn.Placeholder(name.Replace("Scene", "") + " Canvas", scene.transform);
 		return scene;
 	}
 
@@ -169,7 +169,7 @@ public static class SceneBuilder
 		var root = new GameObject(name);
 		root.transform.SetParent(pack, false);
 		var stage = (BaseStage)root.AddComponent(type);
-		var view = Blank(name + " View", group);
+		var view = StandIn.Placeholder(name + " View", group);
 		view.SetActive(false);
 		stage.m_view = view;
 		StageContent.TryGetValue(id, out var content);
@@ -177,7 +177,7 @@ public static class SceneBuilder
 		foreach (var c in content.Where(c => c.StartsWith("m_view/"))) Content(stage, c);
 		if (!NoQuestionText.Contains(id))
 			Text(Kids(Kids(view, "Question Text", 0)[0], "Question", 0)[0], Word.Stage_Title[id - 1]);
-		Fill(stage, view.transform);
+		StandIn.Fill(stage, view.transform);
 		foreach (var c in content.Where(c => !c.StartsWith("m_view/"))) Content(stage, c);
 	}
 
@@ -215,39 +215,12 @@ public static class SceneBuilder
 		if (name != "") {
 			Transform t = null;
 			foreach (Transform k in parent.transform) if (k.name == name) t = k;
-			var named = t != null ? t.gameObject : Blank(name, parent.transform);
+			var named = t != null ? t.gameObject : StandIn.Placeholder(name, parent.transform);
 			if (n == 0) return new[] { named };
 			parent = named; prefix = name;
 		}
 		var made = new GameObject[n];
-		for (int i = 0; i < n; i++) made[i] = Blank(n == 1 && prefix != "" ? prefix : prefix + " " + (i + 1), parent.transform);
+		for (int i = 0; i < n; i++) made[i] = StandIn.Placeholder(n == 1 && prefix != "" ? prefix : prefix + " " + (i + 1), parent.transform);
 		return made;
 	}
-
-	/// <summary>A blank placeholder object named after what it stands for, under parent.</summary>
-	public static GameObject Blank(string name, Transform parent)
-	{
-		var go = StandIn.Placeholder(name);
-		go.transform.SetParent(parent, false);
-		return go;
-	}
-
-	/// <summary>Every unset editor field of mb gets a blank placeholder under parent (StandIn.Fill).</summary>
-	public static void Fill(MonoBehaviour mb, Transform parent)
-	{
-		StandIn.Fill(mb, parent);
-		// An array the script sized itself (Stage052's new Text[4]) keeps its length; its empty
-		// slots get blanks too.
-		foreach (var f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
-			var et = f.FieldType.GetElementType();
-			if (f.GetValue(mb) is UnityEngine.Object[] arr && (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et) && !et.IsAbstract))
-				for (int i = 0; i < arr.Length; i++)
-					if (arr[i] == null) {
-						var go = Blank(f.Name + " " + (i + 1), parent);
-						arr[i] = et == typeof(GameObject) ? go : go.GetComponent(et) ?? go.AddComponent(et);
-					}
-		}
-	}
-
-	static void FillField(MonoBehaviour mb, FieldInfo f, Transform parent) => StandIn.FillField(mb, f, parent);
 }

@@ -7,20 +7,17 @@ using System.Reflection;
 namespace UnityEngine
 {
 	/// <summary>
-	/// A Java object on the device. Every construction and call is recorded in Calls; the Java
-	/// classes the game uses answer as a plain device would (see AndroidBridge).
+	/// A Java object on the device: the Java classes the game uses answer as a plain device would
+	/// (see AndroidBridge).
 	/// </summary>
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
-		public static readonly List<string> Calls = new List<string>();
-
 		readonly string m_className;
 		AndroidJavaProxy m_listener;
 
 		public AndroidJavaObject(string className, params object[] args)
 		{
 			m_className = className;
-			Calls.Add("new " + className + Describe(args));
 		}
 
 		public void Call(string methodName, params object[] args)
@@ -31,19 +28,8 @@ namespace UnityEngine
 		public ReturnType Call<ReturnType>(string methodName, params object[] args)
 		{
 			args = args ?? new object[0];
-			Calls.Add(m_className + "." + methodName + Describe(args));
 			object result = AndroidBridge.Handle(m_className, methodName, args, ref m_listener);
 			return result is ReturnType ? (ReturnType)result : default(ReturnType);
-		}
-
-		public void Dispose()
-		{
-		}
-
-		static string Describe(object[] args)
-		{
-			return "(" + string.Join(", ", (args ?? new object[0]).Select(a =>
-				a == null ? "null" : a is AndroidJavaProxy ? ((AndroidJavaProxy)a).javaInterfaceName : a.ToString())) + ")";
 		}
 	}
 

@@ -17,30 +17,23 @@ namespace CUDLR
 	{
 		public readonly Regex m_route;
 		public readonly Regex m_methods;
-		public readonly bool m_runOnMainThread;
 
 		public RouteAttribute(string route, string methods = "(GET|HEAD)", bool runOnMainThread = true)
 		{
 			m_route = new Regex(route, RegexOptions.IgnoreCase);
 			m_methods = new Regex(methods);
-			m_runOnMainThread = runOnMainThread;
 		}
 	}
 
 	public class RequestContext
 	{
 		public readonly HttpListenerContext context;
-		public readonly Match match;
-		public readonly string path;
 
-		public RequestContext(HttpListenerContext ctx, Match m)
+		public RequestContext(HttpListenerContext ctx)
 		{
 			context = ctx;
-			match = m;
-			path = ctx.Request.Url.AbsolutePath;
 		}
 
-		public HttpListenerRequest Request { get { return context.Request; } }
 		public HttpListenerResponse Response { get { return context.Response; } }
 	}
 
@@ -127,7 +120,7 @@ namespace CUDLR
 					ctx.Response.Close();
 					continue;
 				}
-				RequestContext request = new RequestContext(ctx, route.Key.m_route.Match(path));
+				RequestContext request = new RequestContext(ctx);
 				s_queue.Enqueue(() => Run(route.Value, request));
 			}
 		}

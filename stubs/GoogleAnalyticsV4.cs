@@ -6,7 +6,7 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 {
 	public enum DebugMode
 	{
-		ERROR, WARNING, INFO, VERBOSE
+		ERROR, VERBOSE
 	}
 
 	/// <summary>Every hit the game made, e.g. "event category=Game action=Start label=Stage 1 value=0".</summary>

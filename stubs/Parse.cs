@@ -12,10 +12,8 @@ namespace Parse
 
 		public ParseObject(string className)
 		{
-			ClassName = className;
 		}
 
-		public string ClassName { get; private set; }
 		public string ObjectId { get; set; }
 
 		public object this[string key]

@@ -86,20 +86,5 @@ namespace SimpleJSON
 		{
 			return !(a == b);
 		}
-
-		public override bool Equals(object obj)
-		{
-			return this == obj;
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
-
-		public override string ToString()
-		{
-			return m_exists ? m_value.GetRawText() : "null";
-		}
 	}
 }

@@ -18,7 +18,7 @@ namespace UnityEngine.Advertisements
 	{
 		public enum DebugLevel
 		{
-			None, Error, Warning, Info, Debug
+			None
 		}
 
 		static AdPlayer s_player;

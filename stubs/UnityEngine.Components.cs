@@ -8,7 +8,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleLeft, MiddleCenter, MiddleRight }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
@@ -38,14 +38,11 @@ namespace UnityEngine
 		public float GetAlpha() => m_alpha;
 	}
 
-	/// <summary>Keeps its parameters and speed; no clip is played.</summary>
+	/// <summary>Keeps its speed; no clip is played, so its parameters go nowhere.</summary>
 	public sealed class Animator : Behaviour
 	{
-		Dictionary<string, int> m_ints = new Dictionary<string, int>();
 		public float speed { get; set; } = 1f;
-		public void SetInteger(string name, int value) { m_ints[name] = value; }
-		public int GetInteger(string name) => m_ints.TryGetValue(name, out var v) ? v : 0;
-		internal override void OnCloned() { m_ints = new Dictionary<string, int>(m_ints); }
+		public void SetInteger(string name, int value) { }
 	}
 
 	/// <summary>Knows its clip and whether it plays; no sound is made.</summary>
@@ -53,12 +50,9 @@ namespace UnityEngine
 	{
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public float volume { get; set; } = 1f;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public sealed class Rigidbody2D : Component
@@ -66,10 +60,7 @@ namespace UnityEngine
 		public Vector2 velocity { get; set; }
 	}
 
-	public sealed class AudioClip : Object
-	{
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name };
-	}
+	public sealed class AudioClip : Object { }
 
 	public class Texture : Object
 	{
@@ -80,7 +71,6 @@ namespace UnityEngine
 	/// <summary>A blank image of its size: ReadPixels has nothing to read, EncodeToPNG gives a transparent PNG.</summary>
 	public sealed class Texture2D : Texture
 	{
-		Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
@@ -130,10 +120,7 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object
 	{
-		public Rect rect { get; private set; }
-		public Texture2D texture { get; private set; }
-		public Vector2 pivot { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, pivot = pivot };
+		public Rect rect { get; }
 	}
 
 	/// <summary>
@@ -145,26 +132,13 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
 
-		public static Object Load(string path) => Load(path, typeof(GameObject));
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-
-		public static Object Load(string path, Type type)
+		public static Object Load(string path)
 		{
-			string key = type.Name + ":" + path;
-			if (s_loaded.TryGetValue(key, out var o) && o != null) return o;
-			string last = path.Substring(path.LastIndexOf('/') + 1);
-			if (type.IsAssignableFrom(typeof(GameObject))) {
-				var go = new GameObject(last) { m_inScene = false, m_placeholder = true };
-				var script = StandIn.ScriptType(last);
-				if (script != null) StandIn.Fill((MonoBehaviour)go.AddComponent(script), go.transform);
-				o = go;
-			} else if (!type.IsAbstract && !typeof(Component).IsAssignableFrom(type)) {
-				o = (Object)Activator.CreateInstance(type, true);
-				o.name = last;
-			} else {
-				return null;
-			}
-			return s_loaded[key] = o;
+			if (s_loaded.TryGetValue(path, out var o) && o != null) return o;
+			var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)) { m_inScene = false, m_placeholder = true };
+			var script = StandIn.ScriptType(go.name);
+			if (script != null) StandIn.Fill((MonoBehaviour)go.AddComponent(script), go.transform);
+			return s_loaded[path] = go;
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { m_done = true };

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json;
@@ -12,13 +11,13 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { WindowsPlayer = 2, Android = 11 }
 
-	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Portuguese = 28, Russian = 30, Spanish = 34, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Portuguese = 28, Russian = 30, Spanish = 34, ChineseSimplified = 40, ChineseTraditional = 41 }
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary }
 
 	/// <summary>The game runs its device (Android) paths.</summary>
 	public static class Application
@@ -38,9 +37,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; private set; } = 640;
-		public static int height { get; private set; } = 1136;
-		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
+		public static int width { get; } = 640;
+		public static int height { get; } = 1136;
 	}
 
 	public struct Touch
@@ -49,7 +47,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 rawPosition { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
 		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
@@ -58,8 +55,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static bool s_down;
-		static int s_downFrame = -1, s_keyFrame = -1;
-		static KeyCode s_key;
+		static int s_downFrame = -1;
 		static Touch[] s_touches = new Touch[0];
 
 		public static Vector3 mousePosition { get; private set; }
@@ -68,9 +64,9 @@ namespace UnityEngine
 		public static Touch[] touches => (Touch[])s_touches.Clone();
 		public static int touchCount => s_touches.Length;
 		public static Touch GetTouch(int index) => s_touches[index];
-		public static bool GetMouseButton(int button) => button == 0 && s_down;
 		public static bool GetMouseButtonDown(int button) => button == 0 && s_down && Time.frameCount <= s_downFrame;
-		public static bool GetKeyUp(KeyCode key) => key == s_key && Time.frameCount <= s_keyFrame;
+		/// <summary>No key is pressed on this device.</summary>
+		public static bool GetKeyUp(KeyCode key) => false;
 
 		// The frame a press made now is seen in: this one during a frame, else the next.
 		static int PressFrame => Time.frameCount + (StandIn.s_inFrame ? 0 : 1);
@@ -84,7 +80,6 @@ namespace UnityEngine
 		}
 		public static void SetTouches(params Touch[] touches) { s_touches = touches ?? new Touch[0]; }
 		public static void SetAcceleration(Vector3 a) { acceleration = a; }
-		public static void PressKeyUp(KeyCode key) { s_key = key; s_keyFrame = PressFrame; }
 	}
 
 	/// <summary>Kept in StandIn.DataDir/PlayerPrefs.json, written on every change.</summary>
@@ -109,13 +104,9 @@ namespace UnityEngine
 		static void Set(string key, char type, string value) { Data[key] = type + value; Save(); }
 
 		public static int GetInt(string key, int defaultValue = 0) { var v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
-		public static float GetFloat(string key, float defaultValue = 0f) { var v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
 		public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
-		public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, 's', value);
-		public static bool HasKey(string key) => Data.ContainsKey(key);
-		public static void DeleteKey(string key) { Data.Remove(key); Save(); }
 		public static void DeleteAll() { Data.Clear(); Save(); }
 		public static void Save() => File.WriteAllText(Path.Combine(StandIn.DataDir, "PlayerPrefs.json"), JsonSerializer.Serialize(Data));
 	}
@@ -125,7 +116,6 @@ namespace UnityEngine
 		readonly List<string> m_fields = new List<string>();
 
 		public void AddField(string fieldName, string value) => m_fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value ?? ""));
-		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(CultureInfo.InvariantCulture));
 		public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", m_fields));
 		public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
 	}
@@ -138,13 +128,10 @@ namespace UnityEngine
 		volatile bool m_done;
 		string m_error;
 		byte[] m_bytes = new byte[0];
-		Dictionary<string, string> m_respHeaders = new Dictionary<string, string>();
 
-		public WWW(string url) : this(url, null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
-			this.url = url;
 			HttpRequestMessage req;
 			try {
 				req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
@@ -161,7 +148,6 @@ namespace UnityEngine
 				try {
 					using (var r = await s_http.SendAsync(req, m_cancel.Token)) {
 						m_bytes = await r.Content.ReadAsByteArrayAsync();
-						m_respHeaders = r.Headers.Concat(r.Content.Headers).ToDictionary(h => h.Key.ToUpperInvariant(), h => string.Join(", ", h.Value));
 						if (!r.IsSuccessStatusCode) m_error = (int)r.StatusCode + " " + r.ReasonPhrase;
 					}
 				} catch (Exception e) {
@@ -172,13 +158,10 @@ namespace UnityEngine
 			});
 		}
 
-		public string url { get; }
 		public bool isDone => m_done;
-		public float progress => m_done ? 1f : 0f;
 		public string error => m_done ? m_error : null;
 		public byte[] bytes => m_done ? m_bytes : new byte[0];
 		public string text => Encoding.UTF8.GetString(bytes);
-		public Dictionary<string, string> responseHeaders => m_done ? m_respHeaders : new Dictionary<string, string>();
 		public void Dispose() => m_cancel.Cancel();
 	}
 

@@ -1,18 +1,16 @@
 // Stand-in for UnityEngine.SceneManagement (SceneManager, Scene) and AsyncOperation: a scene is a builder the host registers with StandIn.RegisterScene.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>A scene load: progress stays at 0.9 while allowSceneActivation is false; done once the scene is built.</summary>
+	/// <summary>A scene load: done once the scene is built, which waits while allowSceneActivation is false.</summary>
 	public class AsyncOperation : YieldInstruction
 	{
 		internal int m_scene = -1;
 		internal bool m_done;
 
 		public bool isDone => m_done;
-		public float progress => m_done ? 1f : 0.9f;
 		public bool allowSceneActivation { get; set; } = true;
 	}
 }
@@ -22,7 +20,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
 	}
 
 	/// <summary>
@@ -34,12 +31,11 @@ namespace UnityEngine.SceneManagement
 	{
 		internal static readonly Dictionary<int, (string name, Action build)> s_builders = new Dictionary<int, (string, Action)>();
 		static readonly List<AsyncOperation> s_async = new List<AsyncOperation>();
-		static Scene s_active = new Scene { name = "", buildIndex = -1 };
+		static Scene s_active = new Scene { name = "" };
 		static int s_pending = -1;
 
 		public static Scene GetActiveScene() => s_active;
 		public static void LoadScene(int sceneBuildIndex) { s_pending = sceneBuildIndex; }
-		public static void LoadScene(string sceneName) => LoadScene(s_builders.Where(b => b.Value.name == sceneName).Select(b => b.Key).DefaultIfEmpty(-2).First());
 
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
 		{
@@ -73,7 +69,7 @@ namespace UnityEngine.SceneManagement
 			}
 			foreach (var g in StandIn.s_objects.ToArray())
 				if (!g.m_destroyed && (object)g.m_tr.m_parent == null && g.m_inScene && !g.m_keep) StandIn.Kill(g);
-			s_active = new Scene { name = scene.name, buildIndex = index };
+			s_active = new Scene { name = scene.name };
 			StandIn.s_defer++;
 			try {
 				scene.build();

@@ -69,14 +69,11 @@ namespace UnityEngine.UI
 
 	public struct SpriteState
 	{
-		public Sprite highlightedSprite { get; set; }
 		public Sprite pressedSprite { get; set; }
-		public Sprite disabledSprite { get; set; }
 	}
 
 	public class Selectable : UIBehaviour
 	{
-		public bool interactable { get; set; } = true;
 		public SpriteState spriteState { get; set; }
 	}
 
@@ -86,12 +83,6 @@ namespace UnityEngine.UI
 
 		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 		internal override void OnCloned() { onClick = new ButtonClickedEvent(); }
-
-		/// <summary>A click: onClick runs when the button is active and interactable.</summary>
-		public virtual void OnPointerClick(PointerEventData eventData)
-		{
-			if (isActiveAndEnabled && interactable) onClick.Invoke();
-		}
 	}
 
 	public class CanvasScaler : UIBehaviour

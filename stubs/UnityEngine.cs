@@ -97,16 +97,20 @@ namespace UnityEngine
 			foreach (var mb in s_scripts.ToArray()) if (mb.m_on && !mb.m_destroyed) Message(mb, "OnApplicationPause", paused);
 		}
 
-		/// <summary>A blank placeholder object in the scene: it makes missing children and UI components on demand.</summary>
-		public static GameObject Placeholder(string name) => new GameObject(name) { m_placeholder = true };
-		public static bool IsPlaceholder(GameObject go) => (object)go != null && go.m_placeholder;
-		public static void MarkPlaceholder(GameObject go) => go.m_placeholder = true;
+		/// <summary>A blank placeholder object in the scene, under parent: it makes missing children and UI components on demand.</summary>
+		public static GameObject Placeholder(string name, Transform parent = null)
+		{
+			var go = new GameObject(name) { m_placeholder = true };
+			go.m_tr.SetParent(parent, false);
+			return go;
+		}
 
 		/// <summary>
 		/// Gives every unset editor field of mb (public or [SerializeField], not [HideInInspector]) of
 		/// an engine type (GameObject, a component, Sprite, AudioClip..., or an array or list of them)
 		/// a blank placeholder named after the field, made under parent. Links to scripts are left
-		/// to the scene builder.
+		/// to the scene builder. An array the script sized itself (Stage052's new Text[4]) keeps its
+		/// length; its empty slots get blanks.
 		/// </summary>
 		public static void Fill(MonoBehaviour mb, Transform parent)
 		{
@@ -119,8 +123,13 @@ namespace UnityEngine
 		{
 			if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsInitOnly || f.IsDefined(typeof(HideInInspector)) || f.IsDefined(typeof(NonSerializedAttribute))) return;
 			var v = f.GetValue(mb);
-			if (v != null && !(v is Object o && o == null)) return;
 			var ft = f.FieldType;
+			if (v is Object[] given && Blankable(ft.GetElementType())) {
+				for (int i = 0; i < given.Length; i++)
+					if (given[i] == null) given[i] = (Object)Blank(ft.GetElementType(), f.Name + " " + (i + 1), parent);
+				return;
+			}
+			if (v != null && !(v is Object o && o == null)) return;
 			if (ft.IsArray && Blankable(ft.GetElementType())) {
 				var arr = Array.CreateInstance(ft.GetElementType(), 2);
 				for (int i = 0; i < arr.Length; i++) arr.SetValue(Blank(ft.GetElementType(), f.Name + " " + (i + 1), parent), i);
@@ -141,8 +150,7 @@ namespace UnityEngine
 		static object Blank(Type t, string name, Transform parent)
 		{
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) {
-				var go = Placeholder(name);
-				go.m_tr.SetParent(parent, false);
+				var go = Placeholder(name, parent);
 				return t == typeof(GameObject) ? go : (object)(go.GetComponent(t) ?? go.AddComponent(t));
 			}
 			var asset = (Object)Activator.CreateInstance(t, true);
@@ -361,8 +369,6 @@ namespace UnityEngine
 		string m_name = "";
 
 		public virtual string name { get { return m_name; } set { m_name = value; } }
-		public int GetInstanceID() => m_id;
-		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && m_destroyed;
 		public override int GetHashCode() => m_id;
 
@@ -372,7 +378,6 @@ namespace UnityEngine
 			return xn || yn ? xn && yn : ReferenceEquals(x, y);
 		}
 		public static bool operator !=(Object x, Object y) => !(x == y);
-		public static implicit operator bool(Object o) => o != null;
 
 		internal Object CloneRaw()
 		{
@@ -384,7 +389,6 @@ namespace UnityEngine
 
 		/// <summary>Destroyed at the end of the frame (or after t seconds).</summary>
 		public static void Destroy(Object obj, float t = 0f) => StandIn.QueueDestroy(obj, t);
-		public static void DestroyImmediate(Object obj) => StandIn.Kill(obj);
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -440,7 +444,6 @@ namespace UnityEngine
 		public Transform transform => m_tr;
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
-		public bool CompareTag(string t) => tag == t;
 		public bool activeSelf => m_active;
 		/// <summary>Active itself and all its parents, and part of the scene (a loaded prefab is not).</summary>
 		public bool activeInHierarchy => m_active && ((object)m_tr.m_parent != null ? m_tr.m_parent.m_go.activeInHierarchy : m_inScene);
@@ -533,12 +536,10 @@ namespace UnityEngine
 		public override string name { get { return m_go.name; } set { m_go.name = value; } }
 		public string tag { get { return m_go.tag; } set { m_go.tag = value; } }
 		public bool CompareTag(string t) => m_go.tag == t;
-		public Component GetComponent(Type type) => m_go.GetComponent(type);
 		public T GetComponent<T>() => m_go.GetComponent<T>();
 		public T[] GetComponents<T>() => m_go.GetComponents<T>();
 		public T GetComponentInChildren<T>() => m_go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_go.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string methodName, object value = null) => m_go.SendMessage(methodName, value);
 
 		internal virtual void OnAdded() { }
 		internal virtual void OnCloned() { }
@@ -553,7 +554,6 @@ namespace UnityEngine
 			get { return m_enabled; }
 			set { if (m_enabled == value) return; m_enabled = value; (this as MonoBehaviour)?.Refresh(); }
 		}
-		public bool isActiveAndEnabled => m_enabled && m_go.activeInHierarchy;
 	}
 
 	/// <summary>
@@ -600,7 +600,6 @@ namespace UnityEngine
 
 		/// <summary>Stops the coroutines of this script that were started by that name.</summary>
 		public void StopCoroutine(string methodName) => StandIn.StopRoutines(this, co => co.m_name == methodName);
-		public void StopCoroutine(IEnumerator routine) => StandIn.StopRoutines(this, co => co.m_routine == routine);
 		public void StopCoroutine(Coroutine routine) => StandIn.StopRoutines(this, co => co == routine);
 		public void StopAllCoroutines() => StandIn.StopRoutines(this, co => true);
 	}
@@ -680,7 +679,6 @@ namespace UnityEngine
 		}
 		public Vector3 localScale { get { return m_scale; } set { m_scale = value; } }
 		public Quaternion localRotation { get { return m_rot; } set { m_rot = value; } }
-		public Quaternion rotation { get { return m_rot; } set { m_rot = value; } }   // rotation is not chained
 		public Vector3 localEulerAngles { get { return m_rot.eulerAngles; } set { m_rot = Quaternion.Euler(value); } }
 		public Vector3 eulerAngles { get { return m_rot.eulerAngles; } set { m_rot = Quaternion.Euler(value); } }
 
@@ -709,7 +707,7 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			if (m_go.m_placeholder)
-				while (index >= m_children.Count) StandIn.Placeholder(m_children.Count.ToString()).m_tr.SetParent(this, false);
+				while (index >= m_children.Count) StandIn.Placeholder(m_children.Count.ToString(), this);
 			if (index < 0 || index >= m_children.Count) throw new UnityException("Transform child out of bounds");
 			return m_children[index];
 		}
@@ -719,11 +717,8 @@ namespace UnityEngine
 		{
 			foreach (var c in m_children) if (c.m_go.name == name) return c;
 			if (!m_go.m_placeholder) return null;
-			var go = StandIn.Placeholder(name);
-			go.m_tr.SetParent(this, false);
-			return go.m_tr;
+			return StandIn.Placeholder(name, this).m_tr;
 		}
-		public Transform Find(string name) => FindChild(name);
 
 		public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 		public bool IsChildOf(Transform p) => ReferenceEquals(this, p) || (object)m_parent != null && m_parent.IsChildOf(p);
@@ -737,7 +732,6 @@ namespace UnityEngine
 			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
 		}
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
 
 		public void SetParent(Transform parent) => SetParent(parent, true);
 		/// <summary>worldPositionStays keeps the position and scale in root space.</summary>
@@ -849,7 +843,6 @@ namespace UnityEngine
 		public static float deltaTime => StandIn.s_dt;
 		public static float unscaledTime => (float)StandIn.s_unscaled;
 		public static float unscaledDeltaTime => StandIn.s_udt;
-		public static float realtimeSinceStartup => (float)StandIn.s_unscaled;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount => StandIn.s_frame;
 	}
