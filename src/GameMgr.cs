@@ -142,16 +142,16 @@ public class GameMgr : MonoBehaviour {
 	/// </summary>
 	public void ResumeGame(bool GameSc)
 	{
-        // m_isPaused is cleared here, before the checks, so the "m_isGameActive && m_isPaused"
-        // branch below can never be taken; resuming an active game always ends up in the else
-        // branch.
+        // m_isPaused is cleared here, before the checks, so the branch for a paused active game
+        // reads the flag as it was.
+        bool wasPaused = m_isPaused;
         m_isPaused = false;
         if (Data.GameDb.life <= 0)
 		{
 			GoToFailScene();
-            Data.GameDb.HighestStageNum = Data.GameDb.CurStageNum;
+            Data.GameDb.HighestStageNum = Mathf.Max(Data.GameDb.HighestStageNum, Data.GameDb.CurStageNum);
         }
-        else if(m_isGameActive && m_isPaused)
+        else if(m_isGameActive && wasPaused)
         {
             m_isPaused = false;
             if (GameSc) { 
@@ -162,7 +162,7 @@ public class GameMgr : MonoBehaviour {
             }
             Time.timeScale = m_timeScaleBeforePause;
             Scenes.Game.OnResumeGame ();
-            Data.GameDb.HighestStageNum = Data.GameDb.CurStageNum;
+            Data.GameDb.HighestStageNum = Mathf.Max(Data.GameDb.HighestStageNum, Data.GameDb.CurStageNum);
         }
 		else
 		{
@@ -661,9 +661,9 @@ public class GameMgr : MonoBehaviour {
             Finger.gameObject.SetActive(false);
 
 			Data.GameDb.stageDatas[Data.GameDb.CurStageNum-1].mistake++;
-			Data.GameDb.SaveToDisk();
 			Data.GameDb.life--;
             Data.GameDb.IQ--;
+			Data.GameDb.SaveToDisk();
 			int LifeNum = Data.GameDb.life;
             if (Data.GameDb.life > 0) {
                 og.GameMgr.Scenes.Game.DisablePanel.SetActive(false);

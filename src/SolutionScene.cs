@@ -61,24 +61,24 @@ public class SolutionScene : OGBaseScene
     og.GameMgr.Scenes.Game.m_SolutionTextBg.gameObject.SetActive(false);
     LeanTween.alpha(m_BackgroungImage.GetComponent<RectTransform>(), 0.8f, 0.4f).setEase(LeanTweenType.easeInOutSine);
     m_solutionPanel.SetActive(true);
-    // An unlocked or previous solution fades in place. Subtracting Color.black lowers only alpha
-    // by 1, so 1 becomes 0, and each Image and Text is then tweened back to 1 over 0.4 s.
+    // An unlocked or previous solution fades in place. Each Image and Text is set to alpha 0,
+    // whatever a last close left, and then tweened back to 1 over 0.4 s.
     if(Data.GameDb.stageDatas[Data.GameDb.CurStageNum - 1].IsGetSolution || og.GameMgr.Scenes.Pause.PreviousSolutionOn) {
       float time = 0.4f;
       foreach(Image image in m_solutionPanel.GetComponentsInChildren<Image>()) {
-        image.color = image.color - Color.black;
+        image.color = new Color(image.color.r, image.color.g, image.color.b, 0f);
         LeanTween.alpha(image.GetComponent<RectTransform>(), 1f, time);
       }
       foreach(Text text in m_solutionPanel.GetComponentsInChildren<Text>()) {
-        text.color = text.color - Color.black;
+        text.color = new Color(text.color.r, text.color.g, text.color.b, 0f);
         LeanTween.textAlpha(text.GetComponent<RectTransform>(), 1f, time);
       }
       foreach(Image image in m_solutionPanel.GetComponents<Image>()) {
-        image.color = image.color - Color.black;
+        image.color = new Color(image.color.r, image.color.g, image.color.b, 0f);
         LeanTween.alpha(image.GetComponent<RectTransform>(), 1f, time);
       }
       foreach(Text text in m_solutionPanel.GetComponents<Text>()) {
-        text.color = text.color - Color.black;
+        text.color = new Color(text.color.r, text.color.g, text.color.b, 0f);
         LeanTween.textAlpha(text.GetComponent<RectTransform>(), 1f, time);
       }
       yield return new WaitForSeconds(time);

@@ -108,6 +108,12 @@ public class PlayTests : GameTest
 		Assert.Contains("showing: Game | position 1/11 | stage 1 #009 | lives 4 (hearts 4) | IQ 199 (label \"199\")", screen);
 		Assert.Equal(1, Db.stageDatas[0].mistake);
 		Assert.Equal(1, Saved().stageDatas[0].mistake);
+		// Replaying position 1 with 4 reached: out of lives, then resumed from the pause, 4 stays.
+		Db.HighestStageNum = 4;
+		Db.life = 1;
+		Do("OnPointerUpNoSign 100 100", "background", "foreground", "BackBtnClicked");
+		Assert.True(Shows<FailScene>());
+		Assert.Equal(4, Db.HighestStageNum);
 	}
 
 	// The wheel's frame moves on every 0.1 s (0 rewind 3, 1 free lives, 2 video, 3 rewind 2); Stop is
