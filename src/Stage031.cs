@@ -81,7 +81,6 @@ public class Stage031 : BaseStage
 			foreach (Transform appleUI in m_hideAppleImageGroup.transform) 
 			{
 				initPos.Add (appleUI.GetComponent<RectTransform> ().anchoredPosition);
-				appleUI.gameObject.SetActive (false);
 			}
 
 		}
@@ -92,6 +91,7 @@ public class Stage031 : BaseStage
 		// captured position.
 		foreach (Transform appleUI in m_hideAppleImageGroup.transform) 
 		{
+			appleUI.gameObject.SetActive (false);
 			appleUI.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			appleUI.GetComponent<RectTransform>().localScale = Vector3.one;
 

@@ -187,8 +187,8 @@ public class Stage055 : BaseStage
 
     public void OnDoneBtnPointerDown()
     {
-        // TrueCount is only zeroed in ResetBANANA, so each failed Done adds to the previous total.
-        // A second press on a fully solved board reaches 24 and fails.
+        // Counted afresh on each press, so an earlier failed Done does not add to this one.
+        TrueCount = 0;
         for (int i = 0; i < BANANA.Length; i++)
         {
             for (int j = 0; j < BANANA[i].Length; j++)

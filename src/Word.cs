@@ -368,7 +368,7 @@ public static class Word {
 
 		new string[] { "Think again, what's the least possible number of holes on the back of the short?", 
 			"Look who has forgotten to zip up!", 
-			"6 holes. 1 on top, 2 on the bottom, 2 in front, and 1 behind (least number of holes)."},
+			"4 holes. 1 on top, 2 on the bottom, 1 in front, and none behind (least number of holes)."},
 
 		new string[] { "What number can be bigger than 999,999,999,999,999?", "It's only 2 digits.", "Enter two zero (00) to make infinity sign."},
 

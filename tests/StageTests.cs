@@ -69,7 +69,7 @@ public class StageTests : GameTest
 	[InlineData(52, "OnKeyboardUp 0 0 Button B; OnKeyboardUp 0 0 Button E; OnKeyboardUp 0 0 Button A; OnKeyboardUp 0 0 Button R; OnKeyboardUp 0 0 Button Enter", "OnKeyboardUp 0 0 Button Enter")]
 	[InlineData(53, "AnswerRight", "AnswerWrong")]
 	[InlineData(54, "OnKeyboardUp 0 0 Button T; OnKeyboardUp 0 0 Button O; OnKeyboardUp 0 0 Button N; OnKeyboardUp 0 0 Button Enter", "OnKeyboardUp 0 0 Button Enter")]
-	[InlineData(55, "OnWordPointerDown 0 0 0 0 1 Tile; OnWordPointerUp 0 0; OnWordPointerDown 0 0 0 0 3 Tile; OnWordPointerUp 0 0; OnWordPointerDown 0 0 0 0 A Tile; OnWordPointerUp 120 0; OnWordPointerDown 0 0 0 0 1 Tile; OnWordPointerUp 240 0; OnWordPointerDown 0 0 0 0 V Tile; OnWordPointerUp 240 0; OnWordPointerDown 0 0 0 0 A Tile; OnWordPointerUp 360 0; OnWordPointerDown 0 0 0 0 1 Tile; OnWordPointerUp 480 0; OnWordPointerDown 0 0 0 0 V Tile; OnWordPointerUp 480 0; OnWordPointerDown 0 0 0 0 A Tile; OnWordPointerUp 600 0; OnDoneBtnPointerDown", "OnDoneBtnPointerDown")]
+	[InlineData(55, "OnWordPointerDown 0 0 0 0 3 Tile; OnWordPointerUp 0 0; OnWordPointerDown 0 0 0 0 A Tile; OnWordPointerUp 120 0; OnWordPointerDown 0 0 0 0 1 Tile; OnWordPointerUp 240 0; OnWordPointerDown 0 0 0 0 V Tile; OnWordPointerUp 240 0; OnWordPointerDown 0 0 0 0 A Tile; OnWordPointerUp 360 0; OnWordPointerDown 0 0 0 0 1 Tile; OnWordPointerUp 480 0; OnWordPointerDown 0 0 0 0 V Tile; OnWordPointerUp 480 0; OnWordPointerDown 0 0 0 0 A Tile; OnWordPointerUp 600 0; OnDoneBtnPointerDown", "OnWordPointerDown 0 0 0 0 1 Tile; OnWordPointerUp 0 0; OnDoneBtnPointerDown")]
 	[InlineData(56, "OnDragKiwi 0 0 5 5 A Kiwi 1; OnPointerUpKiwi 0 0 A Kiwi 1; OnDragKiwi 400 0 5 5 A Kiwi 2; OnPointerUpKiwi 400 0 A Kiwi 2", "OnPointerUpKiwi 0 0 A Kiwi 1; OnPointerUpKiwi 0 0 A Kiwi 2")]
 	[InlineData(68, "AnswerRight", "AnswerWrong")]
 	[InlineData(69, "AnswerRight", "AnswerWrong")]
@@ -122,6 +122,15 @@ public class StageTests : GameTest
 		// The hand rubs and ends below the cigarette; the phone shakes and SHAKE shows again.
 		if (panel is SolutionPanel009 p9) Assert.Equal(new Vector2(-70, -190), p9.m_Hand.GetComponent<RectTransform>().anchoredPosition);
 		if (panel is SolutionPanel031 p31) Assert.True(p31.m_ShakeText.activeSelf && p31.m_PhoneImage.GetComponent<RectTransform>().anchoredPosition.y == -70);
+	}
+
+	/// <summary>Stage 031 played again after a shake shows only the tree's apples until the next shake.</summary>
+	[Fact]
+	public void ShakenApplesHiddenWhenPlayedAgain()
+	{
+		NewGame(31);
+		Play("PlayButtonClicked; tilt 0 0 3; tilt 0 0 -1; HomeBtnClicked; PlayButtonClicked");
+		Assert.Equal(2, Apples());
 	}
 
 	static string[] Errors() => StandIn.Logs.Where(l => l.StartsWith("Error")).ToArray();
