@@ -57,7 +57,7 @@ public class Stage002 : BaseStage
         // value and snap back.
         if (heightValue > 125)
         {
-            AnswerRight(Ped.position);
+            AnswerRight(GameHelper.ToCanvasPoint(Ped.position));
             // Returns the lift to rest for the next time the stage is shown.
             ResetStage();
         }

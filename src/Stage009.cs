@@ -59,14 +59,14 @@ public class Stage009 : BaseStage
         {
             tr_c.color = new Color(1, 1, 1, tr_c.color.a - (2f / 255f));
         }
-        // Alpha is forced to exactly 0; later drags keep entering this branch and start another
-        // delayed pass, of which only the first answer is reported.
+        // Alpha is forced to exactly 0; later drags keep entering this branch and restart the
+        // delayed pass.
         if (tr_c.color.a <= 0.1f)
         {
             tr_c.color = new Color(1, 1, 1, 0);
             SmokesImage.sprite = SmokesNoSprite;
             StopCoroutine("DelayToPass");
-            StartCoroutine(DelayToPass(eventData));
+            StartCoroutine("DelayToPass", eventData);
         }
     }
     IEnumerator DelayToPass(BaseEventData eventData)

@@ -60,6 +60,9 @@ public class Stage018 : BaseStage {
     }
 
     public void OnEndDragWord(BaseEventData eventData) {
+        if (!m_canMove) {
+            return;
+        }
         PointerEventData pointdata = (PointerEventData)eventData;
         GameObject obj = pointdata.pointerDrag;
         RectTransform rt = obj.GetComponent<RectTransform>();

@@ -27,12 +27,13 @@ public class Stage043 : BaseStage
     }
 
     /// <summary>
-    /// Only the field is cleared here, so the label keeps its last value until the next button
-    /// press.
+    /// Clearing both the field and the label keeps the shown value in step with the one that is
+    /// checked.
     /// </summary>
     public override void ResetStage()
     {
         count = 0;
+        m_countText.GetComponent<Text>().text = count.ToString();
     }
 
     public override void StartStage()

@@ -45,6 +45,7 @@ public class Stage046 : BaseStage
             isInit = true;
             m_moveFromMatchImagesInitPos = m_matchImages.GetComponent<RectTransform>().anchoredPosition;
         }
+        LeanTween.cancel(m_matchImages);
         m_matchImages.GetComponent<RectTransform>().anchoredPosition = m_moveFromMatchImagesInitPos;
         isStagePass = false;
         // Stops a pass that is still in progress, so a leftover AnswerRight cannot fire after the

@@ -139,9 +139,9 @@ public class Stage056 : BaseStage {
 				// overlap under the pointer.
 				if(RectTransformUtility.RectangleContainsScreenPoint (m_DotGroup.transform.GetChild(i).GetComponent<RectTransform> (), pointdata.position, Camera.main)&& IsInDots == false){
 					LeanTween.move (moveObj.GetComponent<RectTransform> (), m_DotGroup.transform.GetChild(i).GetComponent<RectTransform>().localPosition, 0.3f).setEase( LeanTweenType.easeInOutSine );
-					yield return new WaitForSeconds (0.3f);
 					moveObj.GetComponent<EventTrigger> ().enabled = false;
 					movecount ++;
+					yield return new WaitForSeconds (0.3f);
 					IsInDots = true;
 				}
 			}
