@@ -12,7 +12,8 @@ public static class GameObjectRoutes
 		UnityEngine.Object[] objects = UnityEngine.Object.FindObjectsOfType (typeof(GameObject));
 		foreach (UnityEngine.Object o in objects)
 		{
-			json += String.Format ("\"{0}\", ", o.name);
+			// The name is written as an escaped JSON string, quotes included.
+			json += String.Format ("{0}, ", OGAdMgr_MiniJSON.Json.Serialize (o.name));
 		}
 		// With no objects the result is "[]". Otherwise the final ", " is removed.
 		json = json.TrimEnd (',', ' ') + "]";

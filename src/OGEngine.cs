@@ -873,9 +873,10 @@ public class OGEngine : Singleton<OGEngine>
 
     public GameObject InstantiateEnginePrefab(string prefabName)
     {
-        // The 'as' cast gives null when the resource is not a GameObject. That case returns null
-        // below.
-        GameObject go = Instantiate(Resources.Load(prefabName)) as GameObject;
+        // The 'as' cast gives null when the resource is missing or not a GameObject. That case
+        // returns null below.
+        GameObject go = Resources.Load(prefabName) as GameObject;
+        if (go != null) go = Instantiate(go);
 
         if (go == null)
         {

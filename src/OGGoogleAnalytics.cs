@@ -233,13 +233,13 @@ public class OGGoogleAnalytics : Singleton<OGGoogleAnalytics>, IOGGoogleAnalytic
 
     private bool IsUniqueEvent(string eventUniqueString)
     {
-        // An event counts as sent if its key appears anywhere in the comma-joined list.
-        return !Db.uniqueEventStrings.Contains(eventUniqueString);
+        // An event counts as sent if its key is one of the keys in the comma-joined list.
+        return Array.IndexOf(Db.uniqueEventStrings.Split(','), eventUniqueString) < 0;
     }
 
     private void SaveUniqueEvent(string eventUniqueString)
     {
-        if (Db.uniqueEventStrings.Contains(eventUniqueString))
+        if (!IsUniqueEvent(eventUniqueString))
         {
             return;
         }

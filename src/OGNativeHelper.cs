@@ -195,14 +195,16 @@ public class OGNativeHelper : Singleton<OGNativeHelper>, IOGNativeHelper
 			{
 				string text = m_keyboard.text;
 
-				// Cleared before the callback runs, so a callback that opens a new keyboard keeps
-				// that new one.
+				// Both are cleared before the callback runs, so a callback that opens a new keyboard
+				// keeps that new one and its callback; yield break skips the StopCoroutine below,
+				// which would also stop the new keyboard's polling.
 				m_keyboard = null;
 				if (m_onKeyboardDoneEvent != null)
 				{
-					m_onKeyboardDoneEvent(text);
+					OnKeyboardDoneEvent onKeyboardDoneEvent = m_onKeyboardDoneEvent;
 					m_onKeyboardDoneEvent = null;
-					break;
+					onKeyboardDoneEvent(text);
+					yield break;
 				}
 			}
 			yield return new WaitForEndOfFrame();
@@ -289,7 +291,7 @@ public class OGNativeHelper : Singleton<OGNativeHelper>, IOGNativeHelper
 	/// <summary>
 	/// One fixed file, so each capture overwrites the previous screenshot.
 	/// </summary>
-	readonly string screenshotFilePath = Application.persistentDataPath + "/Screenshot.png";
+	string screenshotFilePath { get { return Application.persistentDataPath + "/Screenshot.png"; } }
 
 	IEnumerator TakeScreenshotImplement()
 	{

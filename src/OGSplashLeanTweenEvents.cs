@@ -127,8 +127,8 @@ public class OGSplashLeanTweenEvents : MonoBehaviour
 
     IEnumerator OGSplash_loading ()
     {
-        // The bar fills over 1.5 s; the splash is destroyed only when the fill completes, after
-        // the new scene has activated.
+        // The bar fills over 1.5 s; the splash is destroyed when the fill completes or is cut short
+        // below, after the new scene has activated.
         LeanTween.scaleX(Loading_bar, 1.0f, 1.5f).setOnComplete(() => {
             aniEvents.SetDisable();
         });
@@ -148,9 +148,10 @@ public class OGSplashLeanTweenEvents : MonoBehaviour
         Blink.SetActive(true);
         yield return new WaitForSeconds(0.166f);
         Blink.SetActive(false);
-        // Runs after activation began, so a bar still paused or unfinished here is stopped and its
-        // completion callback, which destroys the splash, may never fire.
-        LeanTween.cancel(Loading_bar);
+        // Waits until the new scene is active, then stops the bar and runs its completion
+        // callback, which destroys the splash, whether or not the fill had finished.
+        while (!async.isDone) yield return new WaitForEndOfFrame();
+        LeanTween.cancel(Loading_bar, true);
 
 
     }

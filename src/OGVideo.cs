@@ -255,7 +255,7 @@ public class OGVideo : Singleton<OGVideo>, IOGVideo
     {
       // The index keeps names apart when several clips move in the same second, e.g. ..._ss_00.mp4
       // and ..._ss_01.mp4.
-      string newPath = videoSavePath + DateTime.UtcNow.ToString("yyyy_MM_dd_hh_mm_ss_") + i.ToString("00")+ ".mp4";
+      string newPath = videoSavePath + DateTime.UtcNow.ToString("yyyy_MM_dd_HH_mm_ss_") + i.ToString("00")+ ".mp4";
       if (LogEnabled)
       {
         Debug.Log("[OGVideo].MoveVideos: moving " + path);
@@ -394,8 +394,8 @@ public class OGVideo : Singleton<OGVideo>, IOGVideo
     // The assertion is valid for 50 minutes from now.
     int toTime = GetUnixTime(DateTime.UtcNow.AddMinutes(50));
 
-    string JWTHeaderBase64 = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"alg\":\"RS256\",\"typ\":\"JWT\"}")); 
-    string JWTClaimBase64 = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"iss\":\"" + serverAccount + "\",\"scope\":\"https://www.googleapis.com/auth/devstorage.read_write\",\"aud\":\"https://accounts.google.com/o/oauth2/token\",\"exp\":" + toTime.ToString() + ",\"iat\":" + fromTime.ToString() + "}")); 
+    string JWTHeaderBase64 = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"alg\":\"RS256\",\"typ\":\"JWT\"}")).TrimEnd('=').Replace('+', '-').Replace('/', '_'); 
+    string JWTClaimBase64 = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"iss\":\"" + serverAccount + "\",\"scope\":\"https://www.googleapis.com/auth/devstorage.read_write\",\"aud\":\"https://accounts.google.com/o/oauth2/token\",\"exp\":" + toTime.ToString() + ",\"iat\":" + fromTime.ToString() + "}")).TrimEnd('=').Replace('+', '-').Replace('/', '_'); 
 
     using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
     { 
@@ -403,7 +403,7 @@ public class OGVideo : Singleton<OGVideo>, IOGVideo
 
         // Create signature with algorithm is SHA256withRSA
         byte[] originalData = System.Text.Encoding.UTF8.GetBytes(JWTHeaderBase64 + "." + JWTClaimBase64);
-        string JWTSignatureBase64 = System.Convert.ToBase64String(rsa.SignData(originalData, "SHA256"));
+        string JWTSignatureBase64 = System.Convert.ToBase64String(rsa.SignData(originalData, "SHA256")).TrimEnd('=').Replace('+', '-').Replace('/', '_');
 
         WWWForm form = new WWWForm();
         form.AddField("grant_type", "urn:ietf:params:oauth:grant-type:jwt-bearer");
@@ -455,7 +455,7 @@ public class OGVideo : Singleton<OGVideo>, IOGVideo
     }
 
     // %2F is an escaped slash, giving the object name Sku/DEVICE_GUID/file.
-    WWW www = new WWW("https://www.googleapis.com/upload/storage/v1/b/ogvideo/o/?uploadType=multipart&name="+ OGKey.Sku + "%2F" + DEVICE_GUID + "%2F" + updateName, System.IO.File.ReadAllBytes(filePath), headers);
+    WWW www = new WWW("https://www.googleapis.com/upload/storage/v1/b/ogvideo/o/?uploadType=media&name="+ OGKey.Sku + "%2F" + DEVICE_GUID + "%2F" + updateName, System.IO.File.ReadAllBytes(filePath), headers);
     yield return www;
 
     if (string.IsNullOrEmpty(www.error))

@@ -253,6 +253,17 @@ public class LeanTween : MonoBehaviour
 			if (ReferenceEquals(tween.m_target, gameObject)) Remove(tween);
 	}
 
+	/// <summary>As cancel, then runs each stopped tween's completion action when callOnComplete is set.</summary>
+	public static void cancel(GameObject gameObject, bool callOnComplete)
+	{
+		foreach (LTDescr tween in s_tweens.ToArray())
+			if (ReferenceEquals(tween.m_target, gameObject))
+			{
+				Remove(tween);
+				if (callOnComplete && tween.m_onComplete != null) tween.m_onComplete();
+			}
+	}
+
 	public static void pause(GameObject gameObject)
 	{
 		foreach (LTDescr tween in s_tweens)

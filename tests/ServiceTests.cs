@@ -287,4 +287,38 @@ public class ServiceTests : GameTest
 		Run("alert 1");
 		Assert.Equal("OpenURL market://details?id=com.rentelor.thinkharder", StandIn.DeviceLog.Last());
 	}
+
+	[Fact]
+	public void Analytics_OnceOnlyKeyInsideAnEarlierKey_IsStillSentOnce()
+	{
+		NewGame();
+		OG.GoogleAnalytics.BasicEventOnlyOnce("Level10_Time", "Game", "Level10", "Time", 1);
+		OG.GoogleAnalytics.BasicEventOnlyOnce("Level1", "Game", "Level1", "Time", 1);
+		OG.GoogleAnalytics.BasicEventOnlyOnce("Level1", "Game", "Level1", "Time", 1);
+		Assert.Single(GoogleAnalyticsV4.Hits, h => h.Contains("action=(Unique) Level1 "));
+	}
+
+	[Fact]
+	public void Keyboard_CallbackThatOpensAnotherKeyboard_GetsItsResult()
+	{
+		NewGame();
+		string second = null;
+		OG.NativeHelper.OpenKeyboard("", first => OG.NativeHelper.OpenKeyboard(first, text => second = text));
+		Run("type one", "type two");
+		Assert.Equal("two", second);
+	}
+
+	[Fact]
+	public void Splash_LeanTweenVersion_GoesOnceTheGameIsUp()
+	{
+		NewGame();
+		UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+		StandIn.Frame();
+		var ev = UnityEngine.Object.FindObjectOfType<OGSplashAnimationEvents>();
+		ev.GetComponent<OGSplashLeanTweenEvents>().aniEvents = ev;
+		ev.GetComponent<OGSplashLeanTweenEvents>().enabled = true;
+		StandIn.Advance(8f);
+		Assert.NotNull(og.GameMgr);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<OGSplashAnimationEvents>());
+	}
 }
