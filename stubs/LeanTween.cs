@@ -249,8 +249,7 @@ public class LeanTween : MonoBehaviour
 	/// <summary>Stops the object's tweens where they are; their completion actions do not run.</summary>
 	public static void cancel(GameObject gameObject)
 	{
-		foreach (LTDescr tween in s_tweens.ToArray())
-			if (ReferenceEquals(tween.m_target, gameObject)) Remove(tween);
+		cancel(gameObject, false);
 	}
 
 	/// <summary>As cancel, then runs each stopped tween's completion action when callOnComplete is set.</summary>
