@@ -141,9 +141,7 @@ public class OGAdAdmob : OGAdBase
 			Singleton<OGAdMgr>.Instance.__AdmobAdDelegate("OnInterstitialAdLoaded", e.AdNetworkName);
 		};
 		m_interstitial.AdFailedToLoad += (object sender, BaseAd.AdFailedToLoadEventArgs e) => {
-			// A failed load is reported under the loaded event name, with the error message as its
-			// argument.
-			Singleton<OGAdMgr>.Instance.__AdmobAdDelegate("OnInterstitialAdLoaded", e.Message);
+			Singleton<OGAdMgr>.Instance.__AdmobAdDelegate("OnInterstitialAdFailedToLoad", e.Message);
 		};
 		m_interstitial.AdOpened += (object sender, System.EventArgs e) => {
 			Singleton<OGAdMgr>.Instance.__AdmobAdDelegate("OnInterstitialAdOpened", string.Empty);

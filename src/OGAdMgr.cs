@@ -287,7 +287,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 			// start. The key and the disable flag are rechecked each pass, and leaving the loop
 			// clears the flag.
 			yield return new WaitForSeconds((float)intervalInSeconds);
-			RefreshBannerIfLongerThan();
+			RefreshBannerIfLongerThan(0, true);
 		}
 
 		m_enableAutoRefreshBanner = false;
@@ -350,6 +350,8 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 	// </summary>
 	public void HideRectangle()
 	{
+		m_isShowingRectangle = false;
+
 		if (m_admob == null)
 		{
 			return;
@@ -406,7 +408,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 			}
 
 			yield return new WaitForSeconds((float)intervalInSeconds);
-			RefreshRectangleIfLongerThan();
+			RefreshRectangleIfLongerThan(0, true);
 		}
 
 		m_enableAutoRefreshRectangle = false;
@@ -780,7 +782,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 	// <summary>
 	// 重新整理 橫幅 廣告 (最後一次顯示多少秒後)
 	// </summary>
-	private void RefreshBannerIfLongerThan(int intervalInSeconds = 0)
+	private void RefreshBannerIfLongerThan(int intervalInSeconds = 0, bool isAutoRefresh = false)
 	{
 		// 太短
 
@@ -797,8 +799,8 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 			return;
 		}
 
-		// Returns here while an auto-refresh coroutine has set the flag.
-		if (m_enableAutoRefreshBanner)
+		// Calls from outside the auto-refresh coroutine return here while it has set the flag.
+		if (m_enableAutoRefreshBanner && !isAutoRefresh)
 		{
 			return;
 		}
@@ -817,7 +819,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 	// <summary>
 	// 重新整理 方塊 廣告 (最後一次顯示多少秒後)
 	// </summary>
-	private void RefreshRectangleIfLongerThan(int intervalInSeconds = 0)
+	private void RefreshRectangleIfLongerThan(int intervalInSeconds = 0, bool isAutoRefresh = false)
 	{
 		// 太短
 
@@ -831,7 +833,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 			return;
 		}
 
-		if (m_enableAutoRefreshRectangle)
+		if (m_enableAutoRefreshRectangle && !isAutoRefresh)
 		{
 			return;
 		}
@@ -956,7 +958,10 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 	// </summary>
 	private void LoadVideo()
 	{
-		m_chartboost.LoadVideo();
+		if (m_chartboost != null && m_chartboost.EnableAd)
+		{
+			m_chartboost.LoadVideo();
+		}
 	}
 
 	// <summary>
@@ -1330,6 +1335,11 @@ Unity HasVideo [" + m_unity.HasVideo + @"]
 	public void _OnApplicationPause(bool pauseStatus)
 	{
 		if (Application.isEditor)
+		{
+			return;
+		}
+
+		if (m_chartboost == null)
 		{
 			return;
 		}

@@ -224,6 +224,46 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
+	public void AdMgr_AdmobInterstitialNoFill_LoadsAgainAfterTheWait()
+	{
+		NewGame();
+		// AdMob named in the remote enable list; the device has no fill.
+		var admob = Singleton<OGAdMgr>.Instance.GetComponentInChildren<OGAdAdmob>();
+		admob.EnableAd = true;
+		OG.AdMgr.LogEnabled = true;
+		int logs = StandIn.Logs.Count;
+		try
+		{
+			Run("PlayButtonClicked", "PauseBtnClicked", "OnMoved 300 40 4000 0", "press [ OGAdMgr ]", "press Load Interstitial", "press [ OGAdMgr ]", "press Close", "wait 1");
+			Assert.Single(StandIn.Logs.Skip(logs), l => l.Contains("OGAdAdmob OnInterstitialAdFailedToLoad error: No fill"));
+			Run("wait " + OGKeyTech.InterstitialFailReloadTimeIntervalInSecs);
+			Assert.Equal(2, StandIn.Logs.Skip(logs).Count(l => l.Contains("OGAdAdmob OnInterstitialAdFailedToLoad")));
+		}
+		finally
+		{
+			admob.EnableAd = OG.AdMgr.LogEnabled = false;
+			admob.StopAllCoroutines();
+		}
+	}
+
+	[Fact]
+	public void AdMgr_PauseAndResumeBeforeInit()
+	{
+		NewGame();
+		var go = new GameObject("UninitAdMgr");
+		try
+		{
+			var ads = go.AddComponent<OGAdMgr>();
+			ads._OnApplicationPause(true);
+			ads._OnApplicationPause(false);
+		}
+		finally
+		{
+			UnityEngine.Object.Destroy(go);
+		}
+	}
+
+	[Fact]
 	public void ConsoleServer_ListsTheSceneObjects()
 	{
 		NewGame();
