@@ -48,22 +48,22 @@ public class Stage009 : BaseStage
     // 绑定事件  香烟 拖拽事件
     public void OnDropCigarettesOff(BaseEventData eventData)
     {
-        Image tr_c = m_CigarettesImage.GetComponent<Image>();
+        Image cigarettesImage = m_CigarettesImage.GetComponent<Image>();
         // Slow fade first, then fast: 2/255 per drag while alpha is above 0.9 (13 events reach
         // 0.898), then 20/255, so about 24 events clear it from full opacity.
-        if (tr_c.color.a <= 0.9f)
+        if (cigarettesImage.color.a <= 0.9f)
         {
-            tr_c.color = new Color(1, 1, 1, tr_c.color.a - (20f / 255f));
+            cigarettesImage.color = new Color(1, 1, 1, cigarettesImage.color.a - (20f / 255f));
         }
         else
         {
-            tr_c.color = new Color(1, 1, 1, tr_c.color.a - (2f / 255f));
+            cigarettesImage.color = new Color(1, 1, 1, cigarettesImage.color.a - (2f / 255f));
         }
         // Alpha is forced to exactly 0; later drags keep entering this branch and restart the
         // delayed pass.
-        if (tr_c.color.a <= 0.1f)
+        if (cigarettesImage.color.a <= 0.1f)
         {
-            tr_c.color = new Color(1, 1, 1, 0);
+            cigarettesImage.color = new Color(1, 1, 1, 0);
             SmokesImage.sprite = SmokesNoSprite;
             StopCoroutine("DelayToPass");
             StartCoroutine("DelayToPass", eventData);
