@@ -73,11 +73,11 @@ public class Stage013 : BaseStage {
 
 
         PointerEventData pointdata = (PointerEventData)eventData;
-        Vector2 position = pointdata.delta;
+        Vector2 delta = pointdata.delta;
         if (!isPriceTeared) {
             // Screen deltas are scaled into canvas units by 2272 / Screen.height. On a
             // 1136-pixel-high screen the factor is 2, so a 10 px drag moves the label 20 units.
-            m_priceRImage.GetComponent<RectTransform>().anchoredPosition = new Vector2(m_priceRImage.GetComponent<RectTransform>().anchoredPosition.x + position.x * (2272f / Screen.height), m_priceRImage.GetComponent<RectTransform>().anchoredPosition.y + position.y * (2272f / Screen.height));
+            m_priceRImage.GetComponent<RectTransform>().anchoredPosition = new Vector2(m_priceRImage.GetComponent<RectTransform>().anchoredPosition.x + delta.x * (2272f / Screen.height), m_priceRImage.GetComponent<RectTransform>().anchoredPosition.y + delta.y * (2272f / Screen.height));
         }
 
         // The tear happens only once per reset. The label slides onto the torn piece's position,

@@ -50,12 +50,12 @@ public class Stage018 : BaseStage {
             return;
         }
         PointerEventData pointdata = (PointerEventData)eventData;
-        Vector2 position = pointdata.delta;
+        Vector2 delta = pointdata.delta;
 
 
         GameObject obj = pointdata.pointerDrag;
         // Same 2272 / Screen.height conversion from screen pixels to canvas units.
-        obj.GetComponent<RectTransform>().anchoredPosition = new Vector2(obj.GetComponent<RectTransform>().anchoredPosition.x + position.x * (2272f / Screen.height), obj.GetComponent<RectTransform>().anchoredPosition.y + position.y * (2272f / Screen.height));
+        obj.GetComponent<RectTransform>().anchoredPosition = new Vector2(obj.GetComponent<RectTransform>().anchoredPosition.x + delta.x * (2272f / Screen.height), obj.GetComponent<RectTransform>().anchoredPosition.y + delta.y * (2272f / Screen.height));
 
     }
 
