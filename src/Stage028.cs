@@ -14,9 +14,9 @@ public class Stage028 : BaseStage
 	private bool m_isOkToPass;
 	private bool m_isInit;
 	private Vector2 DotTextPos;
-	private Vector2 pos1;
-	private Vector2 pos2;
-	private Vector2 pos3;
+	private Vector2 leftSlotPos;
+	private Vector2 middleSlotPos;
+	private Vector2 rightSlotPos;
 
 	public override string QuestionString
 	{
@@ -34,22 +34,22 @@ public class Stage028 : BaseStage
 	/// </summary>
 	public void InitStage()
 	{
-		// This records each number's home slot by name: pos1 belongs to "Num 5 Text", pos2 to 3
-		// and pos3 to 4. The slots are later used by sibling order, so index 0 is the left slot, 1
-		// the middle and 2 the right.
+		// This records each number's home slot by name: leftSlotPos belongs to "Num 5 Text",
+		// middleSlotPos to 3 and rightSlotPos to 4. The slots are later used by sibling order, so
+		// index 0 is the left slot, 1 the middle and 2 the right.
 		foreach (Transform trans in m_view.transform)
 		{
 			if(trans.name == "Num 5 Text")
 			{
-				pos1 = trans.GetComponent<RectTransform>().anchoredPosition;
+				leftSlotPos = trans.GetComponent<RectTransform>().anchoredPosition;
 			}
 			else if(trans.name == "Num 3 Text")
 			{
-				pos2 = trans.GetComponent<RectTransform>().anchoredPosition;
+				middleSlotPos = trans.GetComponent<RectTransform>().anchoredPosition;
 			}
 			else if(trans.name == "Num 4 Text")
 			{
-				pos3 = trans.GetComponent<RectTransform>().anchoredPosition;
+				rightSlotPos = trans.GetComponent<RectTransform>().anchoredPosition;
 			}
 		}
 		DotTextPos = DotText.anchoredPosition;
@@ -70,16 +70,16 @@ public class Stage028 : BaseStage
 		{
 			if(trans.name == "Num 5 Text")
 			{
-				trans.GetComponent<RectTransform>().anchoredPosition = pos1;
+				trans.GetComponent<RectTransform>().anchoredPosition = leftSlotPos;
 			}
 			else if(trans.name == "Num 3 Text")
 			{
-				trans.GetComponent<RectTransform>().anchoredPosition = pos2;
+				trans.GetComponent<RectTransform>().anchoredPosition = middleSlotPos;
 				three = trans;
 			}
 			else if(trans.name == "Num 4 Text")
 			{
-				trans.GetComponent<RectTransform>().anchoredPosition = pos3;
+				trans.GetComponent<RectTransform>().anchoredPosition = rightSlotPos;
 				four = trans;
 			}
 		}
@@ -131,7 +131,7 @@ public class Stage028 : BaseStage
 			Transform child = m_view.transform.GetChild(0);
 			if (child != null)
 			{
-				LeanTween.moveX(child.GetComponent<RectTransform>(),pos1.x,0.1f);
+				LeanTween.moveX(child.GetComponent<RectTransform>(),leftSlotPos.x,0.1f);
 			}
 		}
 		else if (index == 1 && numRect.anchoredPosition.x < -150f)
@@ -140,7 +140,7 @@ public class Stage028 : BaseStage
 			Transform child = m_view.transform.GetChild(1);
 			if (child != null)
 			{
-				LeanTween.moveX(child.GetComponent<RectTransform>(),pos2.x,0.1f);
+				LeanTween.moveX(child.GetComponent<RectTransform>(),middleSlotPos.x,0.1f);
 			}
 		}
 		else if (index == 1 && numRect.anchoredPosition.x >= 150f)
@@ -149,7 +149,7 @@ public class Stage028 : BaseStage
 			Transform child = m_view.transform.GetChild(1);
 			if (child != null)
 			{
-				LeanTween.moveX(child.GetComponent<RectTransform>(),pos2.x,0.1f);
+				LeanTween.moveX(child.GetComponent<RectTransform>(),middleSlotPos.x,0.1f);
 			}
 		}
 		else if (index == 2 && numRect.anchoredPosition.x < 150f)
@@ -158,7 +158,7 @@ public class Stage028 : BaseStage
 			Transform child = m_view.transform.GetChild(2);
 			if (child != null)
 			{
-				LeanTween.moveX(child.GetComponent<RectTransform>(),pos3.x,0.1f);
+				LeanTween.moveX(child.GetComponent<RectTransform>(),rightSlotPos.x,0.1f);
 			}
 		}
 	}
@@ -173,15 +173,15 @@ public class Stage028 : BaseStage
 		Vector2 pos;
 		if (dragObj.transform.GetSiblingIndex() == 0)
 		{
-			pos = pos1;
+			pos = leftSlotPos;
 		}
 		else if (dragObj.transform.GetSiblingIndex() == 1)
 		{
-			pos = pos2;
+			pos = middleSlotPos;
 		}
 		else
 		{
-			pos = pos3;
+			pos = rightSlotPos;
 		}
 		// On release the number settles into the slot for its current sibling index. Dragging
 		// stays locked until the 0.1 s tween completes.
