@@ -63,10 +63,9 @@ public class Stage016 : BaseStage {
 
         PointerEventData pointdata = (PointerEventData)eventData;
         if (m_canTouchWordText) {
-            ChangeIndex(((PointerEventData)eventData).position);
+            ChangeIndex(pointdata.position);
         } else {
-            Vector2 pos = GameHelper.ToCanvasPoint(pointdata.position);
-            AnswerWrong(pos);
+            AnswerWrong(GameHelper.ToCanvasPoint(pointdata.position));
         }
     }
 
@@ -74,7 +73,7 @@ public class Stage016 : BaseStage {
 
         PointerEventData pointdata = (PointerEventData)eventData;
         if (m_canTouchTherePanel) {
-            ChangeIndex(((PointerEventData)eventData).position);
+            ChangeIndex(pointdata.position);
         } else {
             AnswerWrong(GameHelper.ToCanvasPoint(pointdata.position));
         }

@@ -140,7 +140,7 @@ public class Stage026 : BaseStage
 		}
 		else 
 		{
-			AnswerWrong(GameHelper.ToCanvasPoint(((PointerEventData)eventData).position));
+			AnswerWrong(GameHelper.ToCanvasPoint(pointerEventData.position));
 			dragObj.GetComponent<RectTransform>().anchoredPosition = m_GirlsSkirtImagePos;
 		}
 	}
@@ -178,12 +178,12 @@ public class Stage026 : BaseStage
 			LeanTween.scale(boyRect, new Vector3(0.5f, 0.5f, 0.5f), 0.3f);
 			LeanTween.move(boyRect, PassPanel.anchoredPosition, 0.3f).setOnComplete(()=> 
 			                                                                        {
-				AnswerRight(GameHelper.ToCanvasPoint(((PointerEventData)eventData).position));
+				AnswerRight(GameHelper.ToCanvasPoint(pointerEventData.position));
 			});
 		}
 		else
 		{
-			AnswerWrong(GameHelper.ToCanvasPoint(((PointerEventData)eventData).position));
+			AnswerWrong(GameHelper.ToCanvasPoint(pointerEventData.position));
 			LeanTween.move(boyRect, m_PeeBoyImagePos, 0.1f).setOnComplete(()=> 
 			                                                              {
 				m_canMove = true;
