@@ -86,7 +86,6 @@ public class Stage031 : BaseStage
 		}
 
 
-		int i1 = 0;
 		// Hidden apples are stacked at the origin so the reveal can tween each one out to its
 		// captured position.
 		foreach (Transform appleUI in m_hideAppleImageGroup.transform) 
@@ -94,8 +93,6 @@ public class Stage031 : BaseStage
 			appleUI.gameObject.SetActive (false);
 			appleUI.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			appleUI.GetComponent<RectTransform>().localScale = Vector3.one;
-
-			i1++;
 		}
 
 		shakeCount = 0;
@@ -146,7 +143,7 @@ public class Stage031 : BaseStage
 					appleUI.gameObject.SetActive(true);
 					// Indexes match because initPos was filled by iterating the same children in
 					// the same order.
-					LeanTween.move(appleUI.GetComponent<RectTransform>(),(Vector3)initPos[index],0.2f);
+					LeanTween.move(appleUI.GetComponent<RectTransform>(),initPos[index],0.2f);
 					index++;
 				}
 

@@ -116,7 +116,7 @@ public class Stage034 : BaseStage
 
 		if(RectTransformUtility.RectangleContainsScreenPoint(m_inputPanel.GetComponent<RectTransform>(), Input.mousePosition, Camera.main))
 		{
-			LeanTween.move(m_mouseImage.GetComponent<RectTransform>(), (Vector3)m_inputPanel.GetComponent<RectTransform>().anchoredPosition,0.1f);
+			LeanTween.move(m_mouseImage.GetComponent<RectTransform>(), m_inputPanel.GetComponent<RectTransform>().anchoredPosition,0.1f);
 			// Snaps onto the panel. Further drags are ignored until the next reset.
 			isDrag = true;
 		}
