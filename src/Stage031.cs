@@ -20,7 +20,7 @@ public class Stage031 : BaseStage
 	private int ShowAppleNum;
 	private int HideAppleNum;
 
-	private bool AnswerRightOrNot;
+	private bool CanAnswer;
 
 	public override string QuestionString
 	{
@@ -37,7 +37,7 @@ public class Stage031 : BaseStage
 	public override void ResetStage()
 	{
 
-		AnswerRightOrNot = false;
+		CanAnswer = false;
 
 		// The int overload of Random.Range excludes its max, so this is always 2.
 		ShowAppleNum = Random.Range (2,3);
@@ -149,7 +149,7 @@ public class Stage031 : BaseStage
 
 				Singleton<OGAudioMgr>.Instance.PlaySfx(og.GameMgr.Audio.BtnClickSFX);
 
-				AnswerRightOrNot = true;
+				CanAnswer = true;
 
 				break;
 			}
@@ -165,7 +165,7 @@ public class Stage031 : BaseStage
 		GameObject parentGo = pointerData.pointerPress;
 
 		// Before the shake reveal, every number counts as wrong.
-		if(AnswerRightOrNot)
+		if(CanAnswer)
 		{
 			// Compares the label in the button's first child with the total apple count.
 			if (parentGo.transform.GetChild(0).GetComponent<Text>().text == AppleNum.ToString())
