@@ -135,14 +135,14 @@ public class Stage032 : BaseStage
 		else if (AnswerIndex == 8 && parentGo.name == "Yellow Button" && CanAnswer)
 		{
 			isPlaying = false;
-			AnswerRight(GameHelper.ToCanvasPoint(((PointerEventData)eventData).position));
+			AnswerRight(GameHelper.ToCanvasPoint(pointerData.position));
 			Counting = false;
 		}
 		else
 		{
 			// Any press out of sequence fails, and the stage resets 0.5 s later.
 			isPlaying = false;
-			AnswerWrong(GameHelper.ToCanvasPoint(((PointerEventData)eventData).position));
+			AnswerWrong(GameHelper.ToCanvasPoint(pointerData.position));
 			LeanTween.delayedCall(0.5F, () => {
 				ResetStage();
 			});

@@ -82,7 +82,7 @@ public class Stage055 : BaseStage
         {
             if (onClickObj.tag != "Clone")
             {
-                GameObject newObj = (GameObject)Instantiate(onClickObj);
+                GameObject newObj = Instantiate(onClickObj);
                 newObj.transform.SetParent(m_WordGroup.transform);
                 // The clone is added as the last child, and the drag and drop handlers treat that
                 // last child as the tile being moved.
