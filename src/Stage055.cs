@@ -75,7 +75,6 @@ public class Stage055 : BaseStage
     {
 
         PointerEventData data = (PointerEventData)eventData;
-        Vector2 moveDis = data.delta;
         GameObject onClickObj = data.pointerEnter;
         // Multi-touch is ignored, so a second finger cannot spawn or move a tile.
         if (Input.touchCount <= 1)
@@ -115,7 +114,6 @@ public class Stage055 : BaseStage
     public void OnWordPointerUp(BaseEventData eventData)
     {
         PointerEventData data = (PointerEventData)eventData;
-        Vector2 moveDis = data.delta;
         GameObject moveObj = m_WordGroup.transform.GetChild(m_WordGroup.transform.childCount - 1).gameObject;
         for (int i = 0; i < m_FrameGroup.transform.childCount; i++)
         {

@@ -117,7 +117,6 @@ public class Stage056 : BaseStage {
 
 	IEnumerator IfInAnswerPanel(BaseEventData eventData){
 		PointerEventData pointdata = (PointerEventData)eventData;
-		Vector2 moveData = pointdata.delta;
 		GameObject moveObj = pointdata.pointerDrag;
 		// Only pieces whose name begins with "A" can land on a panel; any other piece falls
 		// through to the dot check.
