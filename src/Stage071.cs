@@ -71,13 +71,13 @@ public class Stage071 : BaseStage {
 	public void OnNumberPointerUp(BaseEventData eventData)
 	{
 		PointerEventData pointdata = (PointerEventData)eventData;
-		GameObject moveObj = pointdata.pointerPress;
+		GameObject numberObj = pointdata.pointerPress;
 		// Each number button's label must parse as an int, and the buttons must be tapped in order
 		// from 1.
-		int objNum = int.Parse (moveObj.GetComponent<Text> ().text);
+		int objNum = int.Parse (numberObj.GetComponent<Text> ().text);
 		if ( objNum == AnswerNum + 1) {
 			AnswerNum ++;
-			moveObj.GetComponent<Text> ().color = Tapped;
+			numberObj.GetComponent<Text> ().color = Tapped;
 		} else {
 			StopCoroutine("Mistake");
 			StartCoroutine("Mistake");

@@ -45,16 +45,16 @@ public class Stage073 : BaseStage {
 	public void OnBCDBtnPointerUp(BaseEventData eventData)
 	{
 		PointerEventData pointdata = (PointerEventData)eventData;
-		GameObject moveObj = pointdata.pointerPress;
+		GameObject optionObj = pointdata.pointerPress;
 		// The option is picked by the first letter of the pressed object's name, and each press
 		// toggles its tick. A name starting with any other letter does nothing.
-		if (moveObj.name.Substring(0,1) == "B") {
+		if (optionObj.name.Substring(0,1) == "B") {
 			BSelected = !BSelected;
 			TickB.SetActive (BSelected);
-		} else if (moveObj.name.Substring(0,1) == "C") {
+		} else if (optionObj.name.Substring(0,1) == "C") {
 			CSelected = !CSelected;
 			TickC.SetActive (CSelected);
-		} else if (moveObj.name.Substring(0,1) == "D") {
+		} else if (optionObj.name.Substring(0,1) == "D") {
 			DSelected = !DSelected;
 			TickD.SetActive (DSelected);
 		}
