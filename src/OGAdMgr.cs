@@ -286,7 +286,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 			// The wait comes before the refresh, so the first pass happens one interval after
 			// start. The key and the disable flag are rechecked each pass, and leaving the loop
 			// clears the flag.
-			yield return new WaitForSeconds((float)intervalInSeconds);
+			yield return new WaitForSeconds(intervalInSeconds);
 			RefreshBannerIfLongerThan(0, true);
 		}
 
@@ -407,7 +407,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 				break;
 			}
 
-			yield return new WaitForSeconds((float)intervalInSeconds);
+			yield return new WaitForSeconds(intervalInSeconds);
 			RefreshRectangleIfLongerThan(0, true);
 		}
 
@@ -854,8 +854,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 	{
 		// Admob
 
-		OGAdBase currAd = null;
-		currAd = (OGAdBase)m_admob;
+		OGAdBase currAd = m_admob;
 
 		if (currAd != null && currAd.EnableAd)
 		{
@@ -864,7 +863,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 
 		// Chartboost
 
-		currAd = (OGAdBase)m_chartboost;
+		currAd = m_chartboost;
 
 		if (currAd != null && currAd.EnableAd)
 		{
@@ -896,7 +895,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 
 				// Admob
 
-				currAd = (OGAdBase)m_admob;
+				currAd = m_admob;
 
 				if (currAd != null && currAdName.CompareTo(currAd.AdName) == 0 && !success)
 				{
@@ -910,7 +909,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 
 				// Chartboost
 
-				currAd = (OGAdBase)m_chartboost;
+				currAd = m_chartboost;
 
 				if (currAd != null && currAdName.CompareTo(currAd.AdName) == 0 && !success)
 				{
@@ -986,7 +985,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 
 				// Unity
 
-				currAd = (OGAdBase)m_unity;
+				currAd = m_unity;
 
 				if (currAd != null && currAdName.CompareTo(currAd.AdName) == 0 && !success)
 				{
@@ -1000,7 +999,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 
 				// Chartboost
 
-				currAd = (OGAdBase)m_chartboost;
+				currAd = m_chartboost;
 
 				if (currAd != null && currAdName.CompareTo(currAd.AdName) == 0 && !success)
 				{
@@ -1263,7 +1262,7 @@ Unity HasVideo [" + m_unity.HasVideo + @"]
 		{
 			RALNEDEX.Backdoor.AddButton("Show Interstitial Admob", () =>
 			{
-				ShowInterstitial((OGAdBase)m_admob);
+				ShowInterstitial(m_admob);
 			});
 		}
 
@@ -1273,11 +1272,11 @@ Unity HasVideo [" + m_unity.HasVideo + @"]
 		{
 			RALNEDEX.Backdoor.AddButton("Show Interstitial Chartboost", () =>
 			{
-				ShowInterstitial((OGAdBase)m_chartboost);
+				ShowInterstitial(m_chartboost);
 			});
 			RALNEDEX.Backdoor.AddButton("Show Video Chartboost", () =>
 			{
-				ShowVideo((OGAdBase)m_chartboost);
+				ShowVideo(m_chartboost);
 			});
 		}
 
@@ -1287,7 +1286,7 @@ Unity HasVideo [" + m_unity.HasVideo + @"]
 		{
 			RALNEDEX.Backdoor.AddButton("Show Video Unity", () =>
 			{
-				ShowVideo((OGAdBase)m_unity);
+				ShowVideo(m_unity);
 			});
 		}
 
