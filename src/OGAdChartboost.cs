@@ -77,12 +77,12 @@ public class OGAdChartboost : OGAdBase
 
 	bool OnBackPressed()
 	{
-		bool flag = false;
+		bool handled = false;
 		if (!Application.isEditor && m_isInit)
 		{
-			flag = this.Jni<bool>("OnBackPressed", "\n{}");
+			handled = this.Jni<bool>("OnBackPressed", "\n{}");
 		}
-		return flag;
+		return handled;
 	}
 
 }
