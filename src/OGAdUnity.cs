@@ -9,9 +9,7 @@ public class OGAdUnity : OGAdBase
 	public string AppId
 	{
 		get {
-			string appId = OGKeyTech.OGAdUnityAndroidVideoId;
-		
-			return appId;
+			return OGKeyTech.OGAdUnityAndroidVideoId;
 		}
 	}
 
