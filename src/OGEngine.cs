@@ -698,18 +698,18 @@ public class OGEngine : Singleton<OGEngine>
         }
     }
 
-    private void OGFacebook_OnReceiveGiftComplete(List<string> objectId)
+    private void OGFacebook_OnReceiveGiftComplete(List<string> objectIds)
     {
         if (OG.Facebook.LogEnabled)
         {
-            if (objectId == null || objectId.Count == 0)
+            if (objectIds == null || objectIds.Count == 0)
             {
                 Debug.Log("OGFacebook_OnReceiveGiftComplete: no gift received");
                 return;
             }
             // This is only reached with a non-empty list, because null and empty lists return
             // above.
-            foreach (string gift in objectId.ToArray())
+            foreach (string gift in objectIds.ToArray())
             {
                 Debug.Log("OGFacebook_OnReceiveGiftComplete: gift received objectId = " + gift);
             }
