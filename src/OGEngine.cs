@@ -318,10 +318,9 @@ public class OGEngine : Singleton<OGEngine>
     {
         try
         {
-            string androidAdEnableString = null;
             // Ad enabling on Android comes from remote config, so OGRemoteInit has to precede
             // this.
-            androidAdEnableString = OG.Remote.Config.OGAdMgrAndroidAdEnableString;
+            string androidAdEnableString = OG.Remote.Config.OGAdMgrAndroidAdEnableString;
 
             Singleton<OGAdMgr>.Instance.Init(androidAdEnableString, AdPosition.Bottom, AdPosition.Center);
             Singleton<OGAdMgr>.Instance.OnBannerClick += OGAdMgr_OnBannerClicked;
@@ -430,7 +429,7 @@ public class OGEngine : Singleton<OGEngine>
             // an API key is present.
             if (!Application.isEditor)
             {
-                String apiKey = ((OGEngineDmz.EnableSampleProject) ? "YOUR_APPSEE_API_KEY" : OGKeyTech.OGAppseeApiKey);
+                String apiKey = OGEngineDmz.EnableSampleProject ? "YOUR_APPSEE_API_KEY" : OGKeyTech.OGAppseeApiKey;
 
                 if (!string.IsNullOrEmpty(apiKey))
                 {
