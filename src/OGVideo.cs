@@ -24,7 +24,7 @@ public class OGVideo : Singleton<OGVideo>, IOGVideo
 {
   public delegate void OnSuccessDelegate(bool isSuccess);
 
-  private const int LatestOGParseDbSchemaVersion = 1;
+  private const int LatestOGVideoDbSchemaVersion = 1;
 
   private OGVideoDb m_db;
   private bool m_logEnabled;
@@ -103,11 +103,11 @@ public class OGVideo : Singleton<OGVideo>, IOGVideo
       case 0:
         break;
 
-      case LatestOGParseDbSchemaVersion:
+      case LatestOGVideoDbSchemaVersion:
         break;
     }
 
-    m_db.dbSchemaVersion = LatestOGParseDbSchemaVersion;
+    m_db.dbSchemaVersion = LatestOGVideoDbSchemaVersion;
     m_db.isVirginDb = false;
     // Saved on every load so the version stamp and isVirginDb reach disk.
     Singleton<OGDatastore>.Instance.SaveModelToDisk<OGVideoDb>();
