@@ -51,8 +51,8 @@ public class OGParseAnalytics : Singleton<OGParseAnalytics>, IOGParseAnalytics
         // them.
         parseInitializeBehaviour.GetComponent<ParseInitializeBehaviour>().applicationID = OGKeyTech.OGParseApplicationID;
         parseInitializeBehaviour.GetComponent<ParseInitializeBehaviour>().dotnetKey = OGKeyTech.OGParseDotnetKey;
-        GameObject r = (GameObject)Instantiate(parseInitializeBehaviour);
-        r.transform.SetParent(transform);
+        GameObject parseInstance = Instantiate(parseInitializeBehaviour);
+        parseInstance.transform.SetParent(transform);
 
         isInit = true;
 
