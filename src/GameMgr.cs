@@ -340,7 +340,7 @@ public class GameMgr : MonoBehaviour {
         string okButton = "Sure!";
 
         // btnIdx 0 is the "No" button, because cancelButton is passed first to ShowAlert.
-        OnAlertDismissedDelegate mydelegate = (btnIdx) => {
+        OnAlertDismissedDelegate videoAlertCallback = (btnIdx) => {
             if (btnIdx == 0)
             {
                 Scenes.Game.SolutionTriangleReset();
@@ -364,13 +364,13 @@ public class GameMgr : MonoBehaviour {
                     string No_Video_Message_string = Word.Alert.NoAdMessage;
                     string No_Video_Button_string = Word.Alert.NoAdButton;
 
-                    OnAlertDismissedDelegate mydelegate1 = (btnIdx_) =>
+                    OnAlertDismissedDelegate noVideoAlertCallback = (btnIdx_) =>
                     {
                         m_isGameActive = true;
                         Scenes.Game.SolutionTriangleReset();
                     };
 
-                    OG.NativeHelper.ShowAlert(No_Video_Title_string, No_Video_Message_string, No_Video_Button_string, mydelegate1);
+                    OG.NativeHelper.ShowAlert(No_Video_Title_string, No_Video_Message_string, No_Video_Button_string, noVideoAlertCallback);
 
                 }
                 
@@ -378,7 +378,7 @@ public class GameMgr : MonoBehaviour {
 
         };
 
-        OG.NativeHelper.ShowAlert(title, message, cancelButton, okButton, mydelegate);
+        OG.NativeHelper.ShowAlert(title, message, cancelButton, okButton, videoAlertCallback);
     }
 
     /// <summary>
@@ -401,27 +401,27 @@ public class GameMgr : MonoBehaviour {
 
         // The argument order here is okButton then cancelButton, so index 0 is "Rate us!"; this is
         // the reverse of the other alerts. Either choice goes home afterwards.
-        OnAlertDismissedDelegate mydelegate = (btnIdx) => {
+        OnAlertDismissedDelegate finishAlertCallback = (btnIdx) => {
             if (btnIdx == 0)
             {
-                string G_store;
+                string storeUrl;
                 // The editor uses the web store link and builds use the device store link.
                 if (Application.isEditor)
                 {
-                    G_store = OGKeyTech.GooglePlayLinkForWeb;
+                    storeUrl = OGKeyTech.GooglePlayLinkForWeb;
                 }
                 else
                 {
-                    G_store = OGKeyTech.GooglePlayLinkForAndroidDevice;
+                    storeUrl = OGKeyTech.GooglePlayLinkForAndroidDevice;
                 }
 
 
-                Application.OpenURL(G_store);
+                Application.OpenURL(storeUrl);
             }
             GoToHomeScene();
         };
 
-        OG.NativeHelper.ShowAlert(title, message, okButton, cancelButton, mydelegate);
+        OG.NativeHelper.ShowAlert(title, message, okButton, cancelButton, finishAlertCallback);
     }
 
    
@@ -432,7 +432,7 @@ public class GameMgr : MonoBehaviour {
         string okButton = "OK";
 
         // Index 0 is "Cancel", which leaves everything unchanged.
-        OnAlertDismissedDelegate mydelegate = (btnIdx) => {
+        OnAlertDismissedDelegate skipAlertCallback = (btnIdx) => {
             if (btnIdx == 0)
             {
                 return;
@@ -451,7 +451,7 @@ public class GameMgr : MonoBehaviour {
            
         };
 
-        OG.NativeHelper.ShowAlert(title, message, cancelButton, okButton, mydelegate);
+        OG.NativeHelper.ShowAlert(title, message, cancelButton, okButton, skipAlertCallback);
 
     }
 
