@@ -462,7 +462,7 @@ public class GameMgr : MonoBehaviour {
     /// stageDatas must have at least CurStageNum entries.
     /// </summary>
     public void SortQuestionList() {
-		int score = -400;
+		int posX = -400;
 
 		QList[Data.GameDb.CurStageNum-1].GetComponent<RectTransform>().localPosition = new Vector3(0,-105,0);
 		QList[Data.GameDb.CurStageNum-1].GetComponent<RectTransform>().localScale = new Vector3(3,3,3);
@@ -475,7 +475,7 @@ public class GameMgr : MonoBehaviour {
 		
 
 		for (int i = Data.GameDb.CurStageNum-2; i >= 0 ; i--){
-			QList[i].GetComponent<RectTransform>().localPosition = new Vector3(score,-85,0);
+			QList[i].GetComponent<RectTransform>().localPosition = new Vector3(posX,-85,0);
 			QList[i].GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 			if (Data.GameDb.stageDatas[i].IsSolved)	{
 				QList[i].transform.GetChild(0).GetComponent<Text>().color = PassedColor;
@@ -483,12 +483,12 @@ public class GameMgr : MonoBehaviour {
 			else {
 				QList[i].transform.GetChild(0).GetComponent<Text>().color = NotPlayColor;
 			}
-			score = score-200;
+			posX = posX-200;
 		}
 
-		score = 400;
+		posX = 400;
 		for (int i = Data.GameDb.CurStageNum; i < QList.Length; i++){
-			QList[i].GetComponent<RectTransform>().localPosition = new Vector3(score,-85,0);
+			QList[i].GetComponent<RectTransform>().localPosition = new Vector3(posX,-85,0);
 			QList[i].GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 			if (Data.GameDb.stageDatas[i].IsSolved)	{
 				QList[i].transform.GetChild(0).GetComponent<Text>().color = PassedColor;
@@ -496,7 +496,7 @@ public class GameMgr : MonoBehaviour {
 			else {
 				QList[i].transform.GetChild(0).GetComponent<Text>().color = NotPlayColor;
 			}
-			score = score+200;
+			posX = posX+200;
 		}
 	}
 
