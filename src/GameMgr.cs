@@ -912,8 +912,8 @@ public class GameMgr : MonoBehaviour {
         flower.transform.SetParent(m_confetti.transform.parent);
         flower.GetComponent<RectTransform>().localScale = Vector3.one;
         flower.GetComponent<RectTransform>().localRotation = UnityEngine.Random.rotation;
-        flower.GetComponent<RectTransform>().localPosition = new Vector3((float)UnityEngine.Random.Range(-630, 630), 1200);
-        flower.GetComponent<Rigidbody2D>().velocity = new Vector2((float)UnityEngine.Random.Range(3, -3), (float)UnityEngine.Random.Range(-5, -11));
+        flower.GetComponent<RectTransform>().localPosition = new Vector3(UnityEngine.Random.Range(-630, 630), 1200);
+        flower.GetComponent<Rigidbody2D>().velocity = new Vector2(UnityEngine.Random.Range(3, -3), UnityEngine.Random.Range(-5, -11));
     }
 
     void DestroyAllFlower() {

@@ -97,10 +97,10 @@ public class PauseScene : OGBaseScene
     GameObject btn = pointerEventData.pointerPress;
     
     // The label text itself holds the state, so it must match "MUSIC ON" exactly.
-    if( ((Text)btn.transform.GetChild( 0 ).GetComponent<Text>()).text == "MUSIC ON" ) {
-      ((Text)btn.transform.GetChild( 0 ).GetComponent<Text>()).text = "MUSIC OFF";
+    if( btn.transform.GetChild( 0 ).GetComponent<Text>().text == "MUSIC ON" ) {
+      btn.transform.GetChild( 0 ).GetComponent<Text>().text = "MUSIC OFF";
     } else {
-      ((Text)btn.transform.GetChild( 0 ).GetComponent<Text>()).text = "MUSIC ON";
+      btn.transform.GetChild( 0 ).GetComponent<Text>().text = "MUSIC ON";
     }
   }
   
@@ -160,12 +160,12 @@ public class PauseScene : OGBaseScene
     float time = 0.3f;
     // The overlay starts fully transparent and fades to 0.8 alpha over 0.3 s. The card fades in
     // only after that, so opening takes 0.6 s.
-    ShowingCardBlackBg.GetComponent<Image>().color = new Color32((byte)0, (byte)0, (byte)0, (byte)0);
+    ShowingCardBlackBg.GetComponent<Image>().color = new Color32(0, 0, 0, 0);
     ShowingCardBlackBg.SetActive(true);
     LeanTween.alpha(ShowingCardBlackBg.GetComponent<RectTransform>(), 0.8f, time).setEase(LeanTweenType.easeInOutSine);
     yield return new WaitForSeconds(time);
     ClueImage.SetActive(true);
-    LeanTween.color(ClueImage.GetComponent<RectTransform>(), new Color32((byte)255, (byte)255, (byte)255, (byte)255), time).setEase(LeanTweenType.easeInOutSine);
+    LeanTween.color(ClueImage.GetComponent<RectTransform>(), new Color32(255, 255, 255, 255), time).setEase(LeanTweenType.easeInOutSine);
     LeanTween.textAlpha(ClueText.GetComponent<RectTransform>(), 1f, time).setEase(LeanTweenType.easeInOutSine);
     LeanTween.textAlpha(ClueImage.transform.GetChild(0).GetComponent<RectTransform>(), 1f, time).setEase(LeanTweenType.easeInOutSine);
     // Depends on a child named "OK Btn Panel" under ClueImage. Renaming it in the prefab breaks
@@ -177,7 +177,7 @@ public class PauseScene : OGBaseScene
   IEnumerator ClueClose() {
     float time = 0.3f;
     LeanTween.alpha(ShowingCardBlackBg.GetComponent<RectTransform>(), 0f, time).setEase(LeanTweenType.easeInOutSine);
-    LeanTween.color(ClueImage.GetComponent<RectTransform>(), new Color32((byte)255, (byte)255, (byte)255, (byte)0), time).setEase(LeanTweenType.easeInOutSine);
+    LeanTween.color(ClueImage.GetComponent<RectTransform>(), new Color32(255, 255, 255, 0), time).setEase(LeanTweenType.easeInOutSine);
     LeanTween.textAlpha(ClueText.GetComponent<RectTransform>(), 0f, time).setEase(LeanTweenType.easeInOutSine);
     LeanTween.textAlpha(ClueImage.transform.GetChild(0).GetComponent<RectTransform>(), 0f, time).setEase(LeanTweenType.easeInOutSine);
     LeanTween.textAlpha(ClueImage.transform.FindChild("OK Btn Panel").GetChild(0).GetComponent<RectTransform>(), 0f, time).setEase(LeanTweenType.easeInOutSine);

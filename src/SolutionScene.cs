@@ -13,7 +13,7 @@ public class SolutionScene : OGBaseScene
   public GameObject m_solutionPanel;
   public GameObject m_solutionBgImage;
   public Text       m_solutionTitleText;
-  private GameObject currentStagePanel = default(GameObject);
+  private GameObject currentStagePanel;
 
   public override void Init()
   {
@@ -43,7 +43,7 @@ public class SolutionScene : OGBaseScene
     currentStagePanel.GetComponent<RectTransform>().offsetMax = Vector2.zero;
     currentStagePanel.SetActive(true);
     // The background starts transparent and fades to 0.8 in the show animation.
-    m_BackgroungImage.GetComponent<Image>().color = new Color32 ((byte)0, (byte)0, (byte)0, (byte)0);
+    m_BackgroungImage.GetComponent<Image>().color = new Color32 (0, 0, 0, 0);
     m_BackgroungImage.SetActive (true);
     m_solutionText.GetComponent<Text>().text = currentStagePanel.GetComponent<SolutionStagePanel>().GetSolutionText();
     // Stops a running hide sequence so it cannot deactivate the panel or destroy the new instance
@@ -122,7 +122,7 @@ public class SolutionScene : OGBaseScene
     } else if(!Data.GameDb.stageDatas[Data.GameDb.CurStageNum - 1].IsGetSolution && Data.GameDb.SolutionTraining) {
       float time = 0.4f;
       m_solutionBgImage.GetComponent<RectTransform>().localScale = new Vector3 (5.4f, 7.55f, 0f);
-      m_solutionBgImage.GetComponent<Image>().color = new Color32 ((byte)255, (byte)182, (byte)7, 0);
+      m_solutionBgImage.GetComponent<Image>().color = new Color32 (255, 182, 7, 0);
       m_solutionBgImage.SetActive (true);
       LeanTween.alpha(m_solutionBgImage.GetComponent<RectTransform>(), 1f, time).setEase(LeanTweenType.easeInOutSine);
       yield return new WaitForSeconds (time);
@@ -139,10 +139,10 @@ public class SolutionScene : OGBaseScene
       LeanTween.scale(m_solutionBgImage.GetComponent<RectTransform>(), new Vector3(1f, 0.5f, 0f), 0.15f).setEase(LeanTweenType.easeInOutSine);
       yield return new WaitForSeconds (0.25f);
       m_solutionBgImage.SetActive (false);
-      og.GameMgr.Scenes.Pause.SolutionBtn.GetComponent<Image>().color = new Color32 ((byte)255, (byte)255, (byte)255, 0);
+      og.GameMgr.Scenes.Pause.SolutionBtn.GetComponent<Image>().color = new Color32 (255, 255, 255, 0);
       og.GameMgr.Scenes.Pause.SolutionBtn.gameObject.SetActive(true);
       m_solutionBgImage.SetActive(false);
-      LeanTween.color(og.GameMgr.Scenes.Pause.SolutionBtn.GetComponent<RectTransform>(), new Color32 ((byte)255, (byte)255, (byte)255, (byte)255), time).setEase(LeanTweenType.easeInOutSine);
+      LeanTween.color(og.GameMgr.Scenes.Pause.SolutionBtn.GetComponent<RectTransform>(), new Color32 (255, 255, 255, 255), time).setEase(LeanTweenType.easeInOutSine);
       yield return new WaitForSeconds (time);
       time = 0.15f;
       LeanTween.scale(og.GameMgr.Scenes.Pause.SolutionBtn.GetComponent<RectTransform>(), new Vector3(1.1f, 1.1f, 1.1f), time).setEase(LeanTweenType.easeInOutSine);
