@@ -278,7 +278,7 @@ public class FailScene : OGBaseScene
 			LeanTween.scale(SpinChoicesGroup.GetChild(1).GetComponent<RectTransform>(), new Vector3(4,7,0), time).setEase(LeanTweenType.easeInOutSine);
 
 			yield return new WaitForSeconds(1.5f);
-			Data.GameDb.life = 5;
+			Data.GameDb.life = GameDb.NewPlayerLife;
 			og.GameMgr.Scenes.Game.Revive();
 			og.GameMgr.GoToGameScene();
 			og.GameMgr.Play();
@@ -410,7 +410,7 @@ public class FailScene : OGBaseScene
 	/// </summary>
 	void ReviveGame()
 	{
-		Data.GameDb.life = 5;
+		Data.GameDb.life = GameDb.NewPlayerLife;
 		og.GameMgr.Scenes.Game.Revive();
 		og.GameMgr.GoToGameScene();
 		og.GameMgr.Play();
@@ -551,7 +551,7 @@ public class FailScene : OGBaseScene
 		og.GameMgr.m_isGameActive = true;
 		og.GameMgr.Scenes.Game.m_QImage.SetActive(false);
 		og.GameMgr.Scenes.Game.DisablePanel.SetActive(false);
-		Data.GameDb.life = 5;
+		Data.GameDb.life = GameDb.NewPlayerLife;
 		// The old stage is ended before CurStageNum changes, so it acts on the failed stage.
 		og.GameMgr.Stages.CurrStage.EndStage();
 		// Play resumes at GotoNum, the stage the chosen rewind stopped the animation on.
