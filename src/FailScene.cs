@@ -435,12 +435,12 @@ public class FailScene : OGBaseScene
 			string message_ = Word.Alert.NoSpinAdMessage;
 			string btn_ = Word.Alert.NoSpinAdButton;
 
-			OnAlertDismissedDelegate del_ = (btnIdx_) =>
+			OnAlertDismissedDelegate noVideoAlertCallback = (btnIdx_) =>
 			{
 				ReviveGame();
 			};
 			
-			NativeHelper.ShowAlert(title_, message_, btn_, del_);
+			NativeHelper.ShowAlert(title_, message_, btn_, noVideoAlertCallback);
 		}
 
 		yield return new WaitForSeconds(0.01f);
