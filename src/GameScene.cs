@@ -291,19 +291,19 @@ public class GameScene : OGBaseScene
     {
         PointerEventData _data = (PointerEventData)eventData;
 
-        Vector2 scalepos = _data.delta;
+        Vector2 dragDelta = _data.delta;
 
         RectTransform shape = _data.pointerDrag.GetComponent<RectTransform>();
 
         // Bounds are tested with delta/20 but the scale changes by delta/50. From scale 1.0 with
         // delta.x 10 the test value is 1.5, inside 0.7–1.66, so the scale becomes 1.2. From 1.5
         // with delta.x 10 the test value is 2.0, so neither branch runs and the scale stays put.
-        if ( shape.localScale.x + scalepos.x / 20 <= 1.66 && shape.localScale.x + scalepos.x / 20>= 0.7f)
+        if ( shape.localScale.x + dragDelta.x / 20 <= 1.66 && shape.localScale.x + dragDelta.x / 20>= 0.7f)
         {
             // All three axes take the x scale, so the note stays uniformly scaled.
-            shape.localScale = new Vector3(shape.localScale.x + scalepos.x / 50, shape.localScale.x + scalepos.x / 50, shape.localScale.x + scalepos.x / 50);
+            shape.localScale = new Vector3(shape.localScale.x + dragDelta.x / 50, shape.localScale.x + dragDelta.x / 50, shape.localScale.x + dragDelta.x / 50);
         }
-        else if (shape.localScale.x + scalepos.x / 20 > 3)
+        else if (shape.localScale.x + dragDelta.x / 20 > 3)
         {
             shape.localScale = new Vector3(1.66f, 1.66f, 1.66f);
         }
