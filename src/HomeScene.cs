@@ -34,7 +34,7 @@ public class HomeScene : OGBaseScene
         // again.
         Title.localPosition = new Vector3(0, 1200, 0);
         Title.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-        og.GameMgr.CameraBlur.iterations = 6; og.GameMgr.CameraBlur.blurSpread = (1f); og.GameMgr.CameraBlur.enabled = true;
+        og.GameMgr.CameraBlur.iterations = 6; og.GameMgr.CameraBlur.blurSpread = 1f; og.GameMgr.CameraBlur.enabled = true;
         // The stage is only synced from the saved progress below 12. From 12 up, StageNum keeps
         // whatever value it already had.
         if (Data.GameDb.CurStageNum < 12) { og.GameMgr.Stages.StageNum = Data.GameDb.CurStageNum; }
@@ -87,7 +87,7 @@ public class HomeScene : OGBaseScene
     {
         OGBackdoor.Instance.HideKnob();
         og.GameMgr.CameraBlur.enabled = true;
-        og.GameMgr.CameraBlur.iterations = 6; og.GameMgr.CameraBlur.blurSpread = (1f);
+        og.GameMgr.CameraBlur.iterations = 6; og.GameMgr.CameraBlur.blurSpread = 1f;
         
         og.GameMgr.Scenes.Game.NoteReset();
         m_DialogCanvas.SetActive(true);
